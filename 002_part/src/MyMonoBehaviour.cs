@@ -32,4 +32,12 @@ public class MyMonoBehaviour : MonoBehaviour {
         _cachedGo = gameObject;
         _cachedTransform = transform;
     }
+
+	// Messages that subclasses override; empty here.
+	public virtual void OnEnable() {}
+	public virtual void Start() {}
+	public virtual void FixedUpdate() {}
+	public virtual void Update() {}
+	public virtual void OnDisable() {}
+	public virtual void OnTriggerEnter2D(Collider2D other) {}
 }

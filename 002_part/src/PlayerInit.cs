@@ -22,6 +22,12 @@ public class PlayerInit : MyMonoBehaviour {
 
 		Application.targetFrameRate = 60;
 
+		// The language table is static, so it is filled once.
+		if(!GlobalValues.isInitLan){
+			GlobalValues.isInitLan = true;
+			new LangDic();
+		}
+
 		if(PlayerPrefs.HasKey("highScore"))
 		{
 			GlobalValues.highScore = PlayerPrefs.GetInt("highScore");

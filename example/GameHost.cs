@@ -1,0 +1,81 @@
+// The host's command loop over the engine stand-in: frames, clicks, presses, hits, messages,
+// keys, and a printout of the scene's texts, buttons, toggles and sliders.
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class GameHost
+{
+    /// <summary>Starts the game: PlayerPrefs in that file, the scenes registered, scene 0 loaded.</summary>
+    public GameHost(string prefsPath)
+    {
+        PlayerPrefs.path = prefsPath;
+        Scenes.Register();
+        Engine.LoadScene(0);
+    }
+
+    /// <summary>Runs one command; false on quit.</summary>
+    public bool Run(string line)
+    {
+        string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return true;
+        string arg = words.Length > 1 ? words[1] : null;
+        try
+        {
+            switch (words[0])
+            {
+                case "quit": return false;
+                case "frames": Engine.Frames(int.Parse(arg)); break;
+                case "click": Click(Named(arg)); break;
+                case "press": Named(arg).GetComponent<EventTrigger>().Raise(EventTriggerType.PointerDown); break;
+                case "release": Named(arg).GetComponent<EventTrigger>().Raise(EventTriggerType.PointerUp); break;
+                case "hit": Hit(Named(arg)); break;
+                case "send":
+                    if (words.Length > 3) Named(arg).SendMessage(words[2], string.Join(" ", words.Skip(3)));
+                    else Named(arg).SendMessage(words[2]);
+                    break;
+                case "key": Input.PressKey(Enum.Parse<KeyCode>(arg)); break;
+                case "show": Show(); break;
+                default: Console.WriteLine("unknown command: " + words[0]); break;
+            }
+        }
+        catch (Exception e) when (e is ArgumentException || e is FormatException || e is NullReferenceException || e is IndexOutOfRangeException)
+        {
+            Console.WriteLine("error: " + e.Message);
+        }
+        return true;
+    }
+
+    static GameObject Named(string name) => Engine.Find(name) ?? throw new ArgumentException("no active object named " + name);
+
+    static void Click(GameObject go)
+    {
+        if (go.GetComponent<Button>() is Button b) b.Click();
+        else if (go.GetComponent<Toggle>() is Toggle t) t.Click();
+        else throw new ArgumentException(go.name + " has no Button or Toggle");
+    }
+
+    /// <summary>The physics engine's part: every collider of the character touches the object.</summary>
+    static void Hit(GameObject other)
+    {
+        Collider2D collider = other.GetComponent<Collider2D>() ?? throw new ArgumentException(other.name + " has no collider");
+        foreach (GameObject mc in Engine.All().Where(o => o.GetComponent<MCCollision>() != null).ToList())
+            Engine.TriggerEnter2D(mc, collider);
+    }
+
+    static void Show()
+    {
+        Console.WriteLine("scene " + Application.loadedLevel + " \"" + Application.loadedLevelName + "\"");
+        foreach (GameObject go in Engine.All().Where(o => o.activeInHierarchy))
+        {
+            string state = "";
+            if (go.GetComponent<Text>() is Text text) state += " text=\"" + text.text.Replace("\n", "\\n") + "\"";
+            if (go.GetComponent<Button>() is Button button) state += " button" + (button.IsInteractable() ? "" : " (not interactable)");
+            if (go.GetComponent<Toggle>() is Toggle toggle) state += " toggle=" + (toggle.isOn ? "on" : "off") + (toggle.IsInteractable() ? "" : " (not interactable)");
+            if (go.GetComponent<Slider>() is Slider slider) state += " slider=" + slider.value.ToString("0.00");
+            if (state != "") Console.WriteLine("  " + go.name + ":" + state);
+        }
+    }
+}

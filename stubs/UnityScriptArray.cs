@@ -1,0 +1,15 @@
+// Replacement for UnityScript's runtime Array class (outside code that no registry serves): a
+// growable list of objects made from its items.
+using System.Collections;
+
+namespace UnityScript.Lang
+{
+    public class Array : CollectionBase
+    {
+        public Array(params object[] items) { foreach (object item in items) List.Add(item); }
+        public object this[int index] { get => List[index]; set => List[index] = value; }
+        public int length => List.Count;
+        public void Add(object item) => List.Add(item);
+        public int Push(object item) { List.Add(item); return List.Count; }
+    }
+}
