@@ -84,7 +84,7 @@ public class PlayerInit : MyMonoBehaviour {
 			hashtable.Add("text_No", "No.001");
 			hashtable.Add("text_name", "LEOPARD");
 			hashtable.Add("image_marshies",GlobalValues.marshObjPoolTra.GetChild(1).GetChild(0).GetComponent<SpriteRenderer>().sprite);
-			hashtable.Add("color_image_marshies",GlobalValues.WHITE_COLOR);
+			hashtable.Add("color_image_marshies",GlobalValues.BLACK_COLOR);
 			GlobalValues.marshmallowDatas.Add(hashtable);
 
 			hashtable = new Hashtable();
