@@ -20,7 +20,15 @@ public abstract class GameTest : IDisposable
     {
         Engine.Reset();
         LeanTween.reset();
-        typeof(GlobalValues).TypeInitializer.Invoke(null, null);
+        // Reflection runs a static constructor only once, and it leaves out initializers to default
+        // values (isTest = false, coin = 0): clear every field, then call its body again.
+        foreach (var f in typeof(GlobalValues).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public))
+            f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+        var cctor = new System.Reflection.Emit.DynamicMethod("GlobalValuesInit", null, Type.EmptyTypes, typeof(GlobalValues), true);
+        System.Reflection.Emit.ILGenerator il = cctor.GetILGenerator();
+        il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(GlobalValues).TypeInitializer);
+        il.Emit(System.Reflection.Emit.OpCodes.Ret);
+        cctor.Invoke(null, null);
         AudioPlayer.instance = null;
         ADBanner.instance = null;
         GooglePlayGames.PlayGamesPlatform.Instance.SignOut();

@@ -136,7 +136,7 @@ public class SellUnit : MyMonoBehaviour
 		{
 			if (toggleObj.GetComponent<Toggle>().isOn)
 			{
-				GlobalValues.playerMarshIndex = marshI;
+				GlobalValues.playerMarshIndex = CachedTransform().GetSiblingIndex() + 1;
 				PlayerPrefs.SetInt("playerMarshIndex", GlobalValues.playerMarshIndex);
 				PlayerPrefs.Save();
 				GlobalFuncs.SwitchMCMarsh(GlobalValues.playerMarshIndex);

@@ -48,6 +48,9 @@ namespace UnityEngine
             Application.loadedLevel = index;
             Application.loadedLevelName = scenes[index].name;
             Build(scenes[index].build);
+            // What Awake destroyed while loading is gone before any Start runs.
+            foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
+            destroyQueue.Clear();
         }
 
         /// <summary>Runs a builder with Awake and OnEnable held until it returns, then runs them in creation order.</summary>
