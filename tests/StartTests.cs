@@ -69,12 +69,12 @@ public class StartTests : GameTest
     [Fact]
     public void LanguageTableIsFilledOnceTheGameHasStarted()
     {
-        Start();
+        StartAtMenu();
         GlobalValues.lang = LangDic.LANG_JP;
         Assert.Equal("メッセージ", LangDic.getLang("MSG_TITLE_MESSAGE"));
         Assert.Equal("", LangDic.getLang("NO_SUCH_KEY"));
         Assert.True(Logged("the 'NO_SUCH_KEY' does not exist"));
-        Run("frames 300");
-        Assert.Equal("menu", Application.loadedLevelName);
+        Engine.LoadScene(1);
+        Assert.Equal("メッセージ", LangDic.getLang("MSG_TITLE_MESSAGE"));
     }
 }
