@@ -116,12 +116,10 @@ public class ChangePanelCtrl
     //
     public virtual void DisOnCompleteFunc()
     {
-        for (int i = 0; i < animeDisPanel.Count; i++)
+        for (int i = animeDisPanel.Count - 1; i >= 0; i--)
         {
             LeanTween.cancel(animeDisPanel[i]);
             animeDisPanel[i].SetActive(false);
-            // Removing while i moves forward skips every second entry. With three panels, only the
-            // first and third are handled in this pass.
             animeDisPanel.RemoveAt(i);
         }
     }
@@ -191,11 +189,9 @@ public class ChangePanelCtrl
     //
     public virtual void ActOnCompleteFunc()
     {
-        for (int i = 0; i < animeActPanel.Count; i++)
+        for (int i = animeActPanel.Count - 1; i >= 0; i--)
         {
             LeanTween.cancel(animeActPanel[i]);
-            // Same stepping as the hide list: after one pass, every second panel stays in the
-            // list.
             animeActPanel.RemoveAt(i);
         }
     }

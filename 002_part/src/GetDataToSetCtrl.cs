@@ -37,6 +37,10 @@ public class GetDataToSetCtrl : MonoBehaviour
 			GameObject[] gameObjects = null;
 			GameObject gameObject = null;						
 			if(find_method == FindObjMethod_ENUM.FIND_TAG){
+				gameObjects = GameObject.FindGameObjectsWithTag(find_name);
+			}
+			else{
+				gameObjects = new GameObject[]{GameObject.Find(find_name)};
 			}
 			
 			gameObject = gameObjects[0];	
@@ -44,6 +48,7 @@ public class GetDataToSetCtrl : MonoBehaviour
 			// The prefix of find_name before the first underscore chooses how data is shown.
 			string data_type = find_name.Split('_')[0];
 			if(data_type == "imageNumber"){
+				gameObject.GetComponent<NumbersCtrl>().setNumber(System.Convert.ToInt32(data));
 			}
 			else if(data_type == "text"){
 				gameObject.GetComponent<Text>().text = data.ToString();

@@ -292,8 +292,13 @@ namespace UnityEngine
             for (Type t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly && Serialized(f.FieldType))
-                        f.SetValue(to, CloneValue(f.GetValue(from), map));
+                        f.SetValue(to, CloneValue(f.GetValue(from) ?? Blank(f.FieldType), map));
         }
+
+        /// <summary>The serializer never leaves a field of a serializable class of the project null: a clone gets a new one.</summary>
+        static object Blank(Type t) =>
+            t.IsClass && t.IsSerializable && !t.IsArray && !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t)
+            && t.Namespace?.StartsWith("System") != true ? Activator.CreateInstance(t, true) : null;
 
         static bool Serialized(Type t) =>
             t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)

@@ -129,6 +129,11 @@ namespace UnityEngine
         }
 
         public bool CompareTag(string value) => tag == value;
+
+        /// <summary>The active object of that name, or null.</summary>
+        public static GameObject Find(string name) => Engine.Find(name);
+        /// <summary>Every active object with that tag (empty when none).</summary>
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.All().Where(o => o.activeInHierarchy && o.tag == tag).ToArray();
     }
 
     public class Component : Object

@@ -1,0 +1,518 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using static Scenes;
+
+/// <summary>Issue 7: the UI building blocks, each in a small scene wired as a scene would wire it.</summary>
+public class UiBlocksTests : GameTest
+{
+    /// <summary>GameTest's rerun of GlobalValues' initializer leaves these as the last test left them.</summary>
+    public UiBlocksTests()
+    {
+        GlobalValues.displayerPanelNow.Clear();
+        GlobalValues.langDic.Clear();
+        GlobalValues.lang = LangDic.LANG_EN;
+    }
+
+    static GameObject Sized(GameObject go, float width, float height)
+    {
+        go.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
+        return go;
+    }
+
+    static GameObject Panel(string name, Transform parent, bool shown, params System.Type[] more)
+    {
+        GameObject go = Ui(name, parent, new[] { typeof(CanvasGroup) }.Concat(more).ToArray());
+        go.SetActive(shown);
+        return go;
+    }
+
+    /// <summary>A button whose onClick is wired in the scene to a ChangePanelMonoCtrl on it.</summary>
+    static GameObject PanelBtn(string name, Transform parent, ChangePanelCtrlValues values)
+    {
+        GameObject go = Btn(name, parent);
+        ChangePanelMonoCtrl ctrl = go.AddComponent<ChangePanelMonoCtrl>();
+        ctrl.values = values;
+        go.GetComponent<Button>().onClick.AddPersistentListener(ctrl.onBtn);
+        return go;
+    }
+
+    static void Click(GameObject go) => go.GetComponent<Button>().Click();
+
+    [Fact]
+    public void PanelSwitchFadesTheListedPanelsOutAndTheNewOnesIn()
+    {
+        GameObject a = null, b = null, c = null, d = null, btn = null;
+        Engine.Build(() =>
+        {
+            Transform canvas = Ui("Canvas", null).transform;
+            a = Panel("PanelA", canvas, true); b = Panel("PanelB", canvas, true);
+            c = Panel("PanelC", canvas, false); d = Panel("PanelD", canvas, false, typeof(DataPanel));
+            btn = PanelBtn("BtnNext", canvas, new ChangePanelCtrlValues
+            { panel_dis = { a, b }, panel_act = { c, d }, want_data = { false, true }, not_global = { false, true } });
+        });
+        GlobalValues.displayerPanelNow.Add(a);
+        Click(btn);
+        Engine.Frames(30);
+        Assert.True(a.activeSelf && c.activeSelf);
+        Assert.InRange(a.GetComponent<CanvasGroup>().alpha, 0.01f, 0.99f);
+        Assert.InRange(d.GetComponent<CanvasGroup>().alpha, 0.01f, 0.99f);
+        Engine.Frames(31);
+        Assert.False(a.activeSelf || b.activeSelf);
+        Assert.True(c.activeSelf && d.activeSelf);
+        Assert.Equal(1f, c.GetComponent<CanvasGroup>().alpha);
+        Assert.Equal(new[] { c }, GlobalValues.displayerPanelNow);
+        Assert.Equal(new[] { "all" }, d.GetComponent<DataPanel>().got);
+    }
+
+    [Fact]
+    public void PanelSwitchAtOnceHidesEveryShownPanelAndLogsBadLists()
+    {
+        GameObject a = null, b = null, c = null, next = null, empty = null, shortData = null;
+        Engine.Build(() =>
+        {
+            Transform canvas = Ui("Canvas", null).transform;
+            a = Panel("PanelA", canvas, true); b = Panel("PanelB", canvas, true); c = Panel("PanelC", canvas, false);
+            var temp = ChangePanelCtrlValues.ChangeMethods.Temp;
+            next = PanelBtn("BtnNext", canvas, new ChangePanelCtrlValues { panel_dis = { null }, panel_act = { c }, want_data = { false }, change_method = temp });
+            empty = PanelBtn("BtnEmpty", canvas, new ChangePanelCtrlValues());
+            shortData = PanelBtn("BtnShort", canvas, new ChangePanelCtrlValues { panel_dis = { c }, change_method = temp, want_data = { true } });
+        });
+        GlobalValues.displayerPanelNow.AddRange(new[] { a, b });
+        Click(next);
+        Assert.False(a.activeSelf || b.activeSelf);
+        Assert.True(c.activeSelf);
+        Assert.Equal(new[] { c }, GlobalValues.displayerPanelNow);
+        Click(empty);
+        Assert.True(Logged("state 1: error"));
+        Click(shortData);
+        Assert.True(Logged("want data length is not same with panel_act"));
+        Assert.False(c.activeSelf);
+    }
+
+    [Fact]
+    public void PanelSwitchTappedTwiceDuringItsFadeStillHidesBothPanelsNextTime()
+    {
+        GameObject a = null, b = null, close = null, open = null;
+        Engine.Build(() =>
+        {
+            Transform canvas = Ui("Canvas", null).transform;
+            a = Panel("PanelA", canvas, true); b = Panel("PanelB", canvas, true);
+            close = PanelBtn("BtnClose", canvas, new ChangePanelCtrlValues { panel_dis = { a, b } });
+            open = PanelBtn("BtnOpen", canvas, new ChangePanelCtrlValues
+            { panel_act = { a, b }, want_data = { false, false }, change_method = ChangePanelCtrlValues.ChangeMethods.Temp });
+        });
+        Click(close);
+        Engine.Frames(30);
+        Click(close);
+        Engine.Frames(40);
+        Assert.False(a.activeSelf || b.activeSelf);
+        Click(open);
+        Assert.True(a.activeSelf && b.activeSelf);
+        Click(close);
+        Engine.Frames(61);
+        Assert.False(a.activeSelf || b.activeSelf);
+    }
+
+    /// <summary>The message box's parts under one box object, the OK button wired to its MsgBtnCtrl.</summary>
+    static (GameObject frame, GameObject title, GameObject icon, GameObject ok) MsgBoxParts(Transform canvas)
+    {
+        Transform box = Ui("MsgBox", canvas).transform;
+        GameObject frame = Ui("Frame", box, typeof(Image));
+        GameObject title = Ui("Title", box, typeof(Text));
+        GameObject icon = Ui("Icon", box, typeof(Image));
+        icon.GetComponent<Image>().sprite = new Sprite("icon", 40, 30);
+        GameObject ok = Btn("OkBtn", box);
+        ok.GetComponent<Button>().onClick.AddPersistentListener(ok.AddComponent<MsgBtnCtrl>().onBtn);
+        return (frame, title, icon, ok);
+    }
+
+    static MsgBoxCtrlValues MsgValues(GameObject frame, GameObject title, GameObject icon, GameObject ok) => new MsgBoxCtrlValues
+    {
+        frames = new[] { new MsgFrame { create_unit_obj = frame, use_default = false, bg = new Sprite("frame_bg", 256, 64), bg_color = Color.black, rect = new Rect(10, 20, 0, 0) } },
+        texts = new[] { new MsgText { create_unit_obj = title, content = "MSG_TITLE_MESSAGE", font_size = 24, alignment = TextAnchor.MiddleCenter, best_fit = true, rect = new Rect(0, 50, 300, 40) } },
+        images = new[] { new MsgImage(), new MsgImage { create_unit_obj = icon } },
+        btns = new[] { new MsgBtn { create_unit_obj = ok, onBtn_script = new TextAsset("OkMsgScript") }, new MsgBtn { create_unit_obj = icon } },
+    };
+
+    [Fact]
+    public void MessageBoxSetsItsPartsAndHandsTheButtonItsScript()
+    {
+        new LangDic();
+        GlobalValues.lang = LangDic.LANG_JP;
+        OkMsgScript.runs = 0;
+        GameObject frame = null, title = null, icon = null, ok = null, info = null;
+        Engine.Build(() =>
+        {
+            Transform canvas = Ui("Canvas", null).transform;
+            (frame, title, icon, ok) = MsgBoxParts(canvas);
+            info = Btn("BtnInfo", canvas);
+            MsgBoxCtrlMono mono = info.AddComponent<MsgBoxCtrlMono>();
+            mono.msg_values = MsgValues(frame, title, icon, ok);
+            info.GetComponent<Button>().onClick.AddPersistentListener(mono.onBtn);
+        });
+        Click(info);
+        Assert.Equal("frame_bg", frame.GetComponent<Image>().sprite.name);
+        Assert.Equal(new Vector2(256, 64), frame.GetComponent<RectTransform>().sizeDelta);
+        Assert.Equal(new Vector3(10, 20, 0), frame.transform.localPosition);
+        Assert.Equal(Color.black, frame.GetComponent<Image>().color);
+        Text text = title.GetComponent<Text>();
+        Assert.Equal("メッセージ", text.text);
+        Assert.Equal(("Arial", 24, TextAnchor.MiddleCenter, true), (text.font.name, text.fontSize, text.alignment, text.resizeTextForBestFit));
+        Assert.Equal(new Vector2(300, 40), title.GetComponent<RectTransform>().sizeDelta);
+        Assert.Equal(new Vector2(40, 30), icon.GetComponent<RectTransform>().sizeDelta);
+        Assert.True(Logged("0 of image' create_unit_obj is null") && Logged("1 of btn's onBtn_script is null"));
+        Click(ok);
+        Assert.Equal(1, OkMsgScript.runs);
+    }
+
+    /// <summary>A list unit prefab: a button with the children that the rows' keys name.</summary>
+    static GameObject UnitPrefab()
+    {
+        GameObject unit = Engine.Prefab("Unit");
+        unit.AddComponent<RectTransform>();
+        Sized(unit, 100, 100);
+        unit.AddComponent<Image>(); unit.AddComponent<Button>(); unit.AddComponent<CanvasGroup>();
+        Label("text_name", unit.transform);
+        Ui("imageShow_star", unit.transform, typeof(Image));
+        Ui("image_icon", unit.transform, typeof(Image), typeof(CanvasGroup));
+        Ui("badge", unit.transform, typeof(Image));
+        Label("text_level", Ui("group_info", unit.transform).transform);
+        return unit;
+    }
+
+    static OnlyCreateListParent OnlyList(string name, Transform canvas, int count, GameObject scroll)
+    {
+        GameObject content = Sized(Ui(name + "Content", scroll ? scroll.transform : canvas), 640, 300);
+        OnlyCreateListParent list = Make(name).AddComponent<OnlyCreateListParent>();
+        GameObject unit = Engine.Prefab(name + "Unit");
+        unit.AddComponent<RectTransform>();
+        (list.list_group_obj, list.create_unit, list.list_data_count, list.init_pos) = (content, Sized(unit, 100, 100), count, new Vector2(0, -60));
+        (list.scroll_rect_obj, list.scroll_rect_horizontal, list.scroll_rect_vertical) = (scroll, true, true);
+        return list;
+    }
+
+    [Fact]
+    public void OnlyCreateListLaysOutInlineAndGridListsAndHidesExtras()
+    {
+        OnlyCreateListParent line = null, grid = null;
+        GameObject scroll = null;
+        Engine.Build(() =>
+        {
+            Transform canvas = Ui("Canvas", null).transform;
+            scroll = Sized(Ui("Scroll", canvas, typeof(ScrollRect)), 640, 400);
+            line = OnlyList("Line", canvas, 5, scroll);
+            grid = OnlyList("Grid", canvas, 7, null);
+            (grid.list_type, grid.one_row_nums, grid.one_page_rows, grid.grid_distance_x, grid.grid_distance_y) = (OnlyCreateListParent.ListType.Grid, 3, 2, 10, 10);
+        });
+        Transform content = line.list_group_obj.transform;
+        Assert.Equal(5, content.childCount);
+        Assert.Equal(new Vector3(0, -60 - 4 * 120, 0), content.GetChild(4).localPosition);
+        Assert.Equal(new Vector2(100, 640), content.GetComponent<RectTransform>().sizeDelta);
+        ScrollRect rect = scroll.GetComponent<ScrollRect>();
+        Assert.True(rect.vertical);
+        Assert.False(rect.horizontal);
+        Transform pages = grid.list_group_obj.transform;
+        Assert.Equal(2, pages.childCount);
+        Assert.Equal((6, true, 1, false), (pages.GetChild(0).childCount, pages.GetChild(0).gameObject.activeSelf, pages.GetChild(1).childCount, pages.GetChild(1).gameObject.activeSelf));
+        Assert.Equal(new Vector3(110, -60 - 110, 0), pages.GetChild(0).GetChild(4).localPosition);
+        line.list_data_count = 2;
+        line.createUnitList(line.list_direct, line.delta_dis, 120, line.init_pos, 640, 300, line.create_unit, line.list_group_obj);
+        Assert.Equal(new[] { true, true, false, false, false }, content.Cast<Transform>().Select(t => t.gameObject.activeSelf));
+        Assert.Equal(new Vector2(100, 280), content.GetComponent<RectTransform>().sizeDelta);
+    }
+
+    static Hashtable Row(string name, bool star, Sprite icon, string level) => new Hashtable
+    {
+        ["text_name"] = name, ["imageShow_star"] = star, ["image_icon"] = icon, ["visible_badge"] = !star,
+        ["alpha_unit"] = 0.5, ["unitInteractable_unit"] = star, ["group_info"] = new Hashtable { ["text_level"] = level },
+    };
+
+    [Fact]
+    public void CreateListFillsUnitsFromItsRowsAndWiresTheirButtons()
+    {
+        GameObject list = null, detail = null;
+        RowList rows = null;
+        Engine.Build(() =>
+        {
+            Transform canvas = Ui("Canvas", null).transform;
+            list = Panel("ListPanel", canvas, true);
+            detail = Panel("DetailPanel", canvas, false);
+            rows = Make("ItemList").AddComponent<RowList>();
+            rows.create_unit = UnitPrefab();
+            rows.list_group_obj = Sized(Ui("Content", list.transform), 640, 880);
+            rows.on_btn_script = new[] { new TextAsset("ChangePanelMonoCtrl") };
+            rows.change_panel_values = new ChangePanelCtrlValues
+            { panel_dis = { list }, panel_act = { detail }, want_data = { false } };
+            rows.rows = new List<Hashtable> { Row("Bob", true, new Sprite("bob"), "3"), Row("Ann", false, null, "7"), Row("Cat", true, null, "1") };
+        });
+        Engine.Frame();
+        Transform content = rows.list_group_obj.transform;
+        Assert.Equal(3, content.childCount);
+        Transform bob = content.GetChild(0), ann = content.GetChild(1);
+        Assert.Equal(("Bob", "bob", 1f, "3"), (bob.Find("text_name").GetComponent<Text>().text, bob.Find("image_icon").GetComponent<Image>().sprite.name,
+            bob.Find("image_icon").GetComponent<CanvasGroup>().alpha, bob.Find("group_info/text_level").GetComponent<Text>().text));
+        Assert.Equal((false, true, 0f, 0.5f, false), (ann.Find("imageShow_star").gameObject.activeSelf, ann.Find("badge").gameObject.activeSelf,
+            ann.Find("image_icon").GetComponent<CanvasGroup>().alpha, ann.GetComponent<CanvasGroup>().alpha, ann.GetComponent<Button>().interactable));
+        Assert.Equal(new Vector3(0, -150 - 120, 0), ann.localPosition);
+        Assert.Null(rows.create_unit.GetComponent<ChangePanelMonoCtrl>());
+        Click(bob.gameObject);
+        Assert.True(detail.activeSelf);
+        Engine.Frames(61);
+        Assert.False(list.activeSelf);
+        rows.rows.RemoveAt(2);
+        rows.setAllDatas();
+        Assert.False(content.GetChild(2).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void CreateListMsgBoxUnitsBuildTheBoxWhenClicked()
+    {
+        new LangDic();
+        GlobalValues.lang = LangDic.LANG_TW;
+        RowList rows = null;
+        GameObject title = null;
+        Engine.Build(() =>
+        {
+            Transform canvas = Ui("Canvas", null).transform;
+            var (frame, t, icon, ok) = MsgBoxParts(canvas);
+            title = t;
+            rows = Make("ItemList").AddComponent<RowList>();
+            rows.create_unit = UnitPrefab();
+            rows.list_group_obj = Sized(Ui("Content", canvas), 640, 880);
+            (rows.btn_type, rows.is_add_long_press_func) = (CreateListParent.BtnType.MsgBox, true);
+            rows.on_btn_script = new[] { new TextAsset("BtnMsgCreateMsgCtrl") };
+            rows.msg_values = MsgValues(frame, title, icon, ok);
+            rows.rows = new List<Hashtable> { Row("Bob", true, null, "3") };
+        });
+        Engine.Frame();
+        GameObject unit = rows.list_group_obj.transform.GetChild(0).gameObject;
+        unit.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerDown);
+        Engine.Frames(70);
+        unit.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerUp);
+        Click(unit);
+        Assert.Equal("", title.GetComponent<Text>().text);
+        unit.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerDown);
+        unit.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerUp);
+        Click(unit);
+        Assert.Equal("訊息", title.GetComponent<Text>().text);
+    }
+
+    [Fact]
+    public void LongPressFiresItsFunctionAndSwallowsTheClickWhileAShortPressClicks()
+    {
+        GameObject go = null;
+        Engine.Build(() => go = Btn("BtnHold", Ui("Canvas", null).transform));
+        HoldBtn btn = go.AddComponent<HoldBtn>();
+        go.SendMessage("setAddLongPressFunc", true, SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("sendSetLongPress", SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("addListener", new UnityScript.Lang.Array(), SendMessageOptions.DontRequireReceiver);
+        EventTrigger trigger = go.GetComponent<EventTrigger>();
+        trigger.Raise(EventTriggerType.PointerDown);
+        Engine.Frames(59);
+        Assert.Equal(0, btn.holds);
+        Engine.Frames(2);
+        trigger.Raise(EventTriggerType.PointerUp);
+        Click(go);
+        Assert.Equal((1, 0), (btn.holds, btn.clicks));
+        trigger.Raise(EventTriggerType.PointerDown);
+        Engine.Frames(10);
+        trigger.Raise(EventTriggerType.PointerUp);
+        Click(go);
+        Engine.Frames(60);
+        Assert.Equal((1, 1), (btn.holds, btn.clicks));
+    }
+
+    [Fact]
+    public void HeldPanelButtonDoesNotSwitchOnReleaseButATapDoes()
+    {
+        GameObject a = null, b = null, go = null;
+        Engine.Build(() =>
+        {
+            Transform canvas = Ui("Canvas", null).transform;
+            a = Panel("PanelA", canvas, true); b = Panel("PanelB", canvas, false);
+            go = Btn("BtnNext", canvas);
+            go.AddComponent<ChangePanelMonoCtrl>().values = new ChangePanelCtrlValues();
+        });
+        go.SendMessage("setAddLongPressFunc", true);
+        go.SendMessage("sendSetLongPress");
+        go.SendMessage("addListener", new UnityScript.Lang.Array(new List<bool> { false }, new List<GameObject> { a }, new List<GameObject> { b }));
+        EventTrigger trigger = go.GetComponent<EventTrigger>();
+        trigger.Raise(EventTriggerType.PointerDown);
+        Engine.Frames(61);
+        trigger.Raise(EventTriggerType.PointerUp);
+        Click(go);
+        Assert.True(a.activeSelf && !b.activeSelf);
+        trigger.Raise(EventTriggerType.PointerDown);
+        trigger.Raise(EventTriggerType.PointerUp);
+        Click(go);
+        Assert.True(b.activeSelf);
+    }
+
+    [Fact]
+    public void LongPressCtrlComponentFiresOnHoldAndClicksOnTap()
+    {
+        GameObject go = null;
+        Engine.Build(() => go = Btn("BtnHold", Ui("Canvas", null).transform));
+        int holds = 0, clicks = 0;
+        LongPressCtrl ctrl = go.AddComponent<LongPressCtrl>();
+        ctrl.init(ctrl, new LongPressValues { btn_obj = go }, () => holds++, () => clicks++);
+        ctrl.setLongPress(true);
+        EventTrigger trigger = go.GetComponent<EventTrigger>();
+        trigger.Raise(EventTriggerType.PointerDown);
+        Engine.Frames(61);
+        trigger.Raise(EventTriggerType.PointerUp);
+        Click(go);
+        Assert.Equal((1, 0), (holds, clicks));
+        Assert.True(Logged("press for 1 seconds"));
+        trigger.Raise(EventTriggerType.PointerDown);
+        trigger.Raise(EventTriggerType.PointerUp);
+        Click(go);
+        Assert.Equal((1, 1), (holds, clicks));
+    }
+
+    [Fact]
+    public void SortOrdersRowsByTheirKeyAndAttrSortPutsTheChosenAttributeFirst()
+    {
+        List<Hashtable> rows = new[] { 3, 10, 1 }.Select(n => new Hashtable { ["data_level"] = n }).ToList();
+        new MyDatasSort().sort(rows, "data_level", true);
+        Assert.Equal(new[] { "1", "3", "10" }, rows.Select(r => (string)r["text_sub_displayText"]));
+        new MyDatasSort().sort(rows, "data_level", false);
+        Assert.Equal(new object[] { 10, 3, 1 }, rows.Select(r => r["data_level"]));
+        List<Hashtable> monsters = new[] { "2", "1", "3", "2", "1" }.Select(n => new Hashtable { ["data_monsterAttribute"] = n }).ToList();
+        new MyDatasSort().attrSort(monsters, "data_monsterAttribute", 2);
+        Assert.Equal(new object[] { "2", "2", "3", "1", "1" }, monsters.Select(r => r["data_monsterAttribute"]));
+        Assert.DoesNotContain(monsters, r => r.ContainsKey("text_sub_displayText"));
+        Assert.True(new CustomSort("data_level", false).Compare(rows[0], rows[1]) < 0);
+    }
+
+    static NumbersCtrl Digits(string name, Transform parent, int slots)
+    {
+        GameObject go = Ui(name, parent);
+        for (int i = 0; i < slots; i++) Ui(name + "_" + i, go.transform, typeof(Image));
+        NumbersCtrl numbers = go.AddComponent<NumbersCtrl>();
+        numbers.groupObj = go;
+        numbers.numbers = Enumerable.Range(0, 10).Select(n => new Sprite("n" + n)).ToArray();
+        return numbers;
+    }
+
+    static string[] Shown(NumbersCtrl numbers) => numbers.groupObj.transform.Cast<Transform>()
+        .Select(t => t.GetComponent<Image>()).Select(i => i.color.a == 0 ? "-" : i.sprite.name).ToArray();
+
+    [Fact]
+    public void NumbersShowDigitsRightToLeftHidingOrZeroFillingTheRest()
+    {
+        NumbersCtrl score = null, coins = null;
+        Engine.Build(() =>
+        {
+            Transform canvas = Ui("Canvas", null).transform;
+            score = Digits("Score", canvas, 4);
+            score.inputNumber = 305;
+            coins = Digits("Coins", canvas, 3);
+            (coins.noNumberDisplayType, coins.isInit) = (2, false);
+        });
+        Assert.Equal(new[] { "n5", "n0", "n3", "-" }, Shown(score));
+        score.setNumber(42);
+        Assert.Equal(new[] { "n2", "n4", "-", "-" }, Shown(score));
+        coins.setNumber(7, Color.black);
+        Assert.Equal(new[] { "n7", "n0", "n0" }, Shown(coins));
+        Assert.All(coins.groupObj.transform.Cast<Transform>(), t => Assert.Equal(Color.black, t.GetComponent<Image>().color));
+    }
+
+    [Fact]
+    public void TaggedDataReachesTheTaggedOrNamedObject()
+    {
+        GetDataToSetCtrl data = null;
+        GameObject name = null, icon = null, title = null;
+        NumbersCtrl level = null;
+        Engine.Build(() =>
+        {
+            Transform canvas = Ui("Canvas", null).transform;
+            data = Make("StatusPanel").AddComponent<GetDataToSetCtrl>();
+            name = Label("PlayerName", canvas);
+            name.tag = "text_statusPanel_playerName";
+            icon = Ui("EventIcon", canvas, typeof(Image));
+            icon.tag = "image_mainMenuPanel_btnEvent1";
+            level = Digits("PlayerLv", canvas, 2);
+            level.gameObject.tag = "imageNumber_statusPanel_playerLv";
+            title = Label("text_title", canvas);
+        });
+        data.setDisplayData(FindObjMethod_ENUM.FIND_TAG, "text_statusPanel_playerName", "Bob");
+        data.setDisplayData(FindObjMethod_ENUM.FIND_TAG, "image_mainMenuPanel_btnEvent1", "Textures/event_01");
+        data.setDisplayData(FindObjMethod_ENUM.FIND_TAG, "imageNumber_statusPanel_playerLv", 12);
+        data.setDisplayData(FindObjMethod_ENUM.FIND_NAME, "text_title", "Status");
+        Assert.Equal(("Bob", "event_01", "Status"), (name.GetComponent<Text>().text, icon.GetComponent<Image>().sprite.name, title.GetComponent<Text>().text));
+        Assert.Equal(new[] { "n2", "n1" }, Shown(level));
+        Assert.False(Logged("can't find"));
+        data.setDisplayData(FindObjMethod_ENUM.FIND_TAG, "text_statusPanel_playerApNow", "5");
+        data.setDisplayData(FindObjMethod_ENUM.FIND_NAME, "text_missing", "5");
+        Assert.True(Logged("can't find 'text_statusPanel_playerApNow' Tag") && Logged("can't find 'text_missing' Tag"));
+    }
+
+    [Fact]
+    public void InitRectTransformSizesItsObjectAtAwake()
+    {
+        GameObject go = null;
+        Engine.Build(() =>
+        {
+            go = Ui("Bar", Ui("Canvas", null).transform);
+            (go.AddComponent<InitRectTransform>().width, go.GetComponent<InitRectTransform>().height) = (200, 50);
+        });
+        Assert.Equal(new Vector2(200, 50), go.GetComponent<RectTransform>().sizeDelta);
+    }
+
+    [Fact]
+    public void ASDestroyRemovesItselfOnceEnabled()
+    {
+        GameObject shown = null, hidden = null;
+        Engine.Build(() =>
+        {
+            shown = Make("Shown", null, typeof(ASDestroy));
+            hidden = Make("Hidden", null, typeof(ASDestroy));
+            hidden.SetActive(false);
+        });
+        Engine.Frame();
+        Assert.Null(shown.GetComponent<ASDestroy>());
+        Assert.NotNull(hidden.GetComponent<ASDestroy>());
+        hidden.SetActive(true);
+        Engine.Frame();
+        Assert.Null(hidden.GetComponent<ASDestroy>());
+    }
+}
+
+/// <summary>A panel that takes data when a switch shows it.</summary>
+public class DataPanel : GetDataToSetCtrl, IDisplayDatas
+{
+    public string[] got;
+    public void updateNewDatas(string[] update_arr) => got = update_arr;
+    public void setAllDatas() { }
+}
+
+/// <summary>A list whose rows are put into its data pool, as a list script's subclass does.</summary>
+public class RowList : CreateListParent
+{
+    public List<Hashtable> rows;
+    public override void Start()
+    {
+        server_datas_pool[server_datas_pool_key] = rows;
+        setAllDatas();
+    }
+}
+
+/// <summary>The OK button's script, named by the message box's onBtn_script asset.</summary>
+public class OkMsgScript : MsgSendBtnCtrlParent
+{
+    public static int runs;
+    public override void onBtn() => runs++;
+}
+
+public class HoldBtn : BtnCtrlParent
+{
+    public int holds, clicks;
+    public override void onBtn() => clicks++;
+    public override void longPressFunc() => holds++;
+}
