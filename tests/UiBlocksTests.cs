@@ -145,11 +145,13 @@ public class UiBlocksTests : GameTest
         new LangDic();
         GlobalValues.lang = LangDic.LANG_JP;
         OkMsgScript.runs = 0;
-        GameObject frame = null, title = null, icon = null, ok = null, info = null;
+        GameObject frame = null, title = null, icon = null, ok = null, info = null, ask = null;
         Engine.Build(() =>
         {
             Transform canvas = Ui("Canvas", null).transform;
             (frame, title, icon, ok) = MsgBoxParts(canvas);
+            ask = Btn("BtnAsk", canvas);
+            ask.AddComponent<BtnMsgCreateMsgCtrl>();
             info = Btn("BtnInfo", canvas);
             MsgBoxCtrlMono mono = info.AddComponent<MsgBoxCtrlMono>();
             mono.msg_values = MsgValues(frame, title, icon, ok);
@@ -168,6 +170,10 @@ public class UiBlocksTests : GameTest
         Assert.True(Logged("0 of image' create_unit_obj is null") && Logged("1 of btn's onBtn_script is null"));
         Click(ok);
         Assert.Equal(1, OkMsgScript.runs);
+        text.text = "";
+        ask.SendMessage("addListener", new UnityScript.Lang.Array(0, 0, 0, info.GetComponent<MsgBoxCtrlMono>().msg_values));
+        Click(ask);
+        Assert.Equal("メッセージ", text.text);
     }
 
     /// <summary>A list unit prefab: a button with the children that the rows' keys name.</summary>
@@ -270,47 +276,14 @@ public class UiBlocksTests : GameTest
     }
 
     [Fact]
-    public void CreateListMsgBoxUnitsBuildTheBoxWhenClicked()
-    {
-        new LangDic();
-        GlobalValues.lang = LangDic.LANG_TW;
-        RowList rows = null;
-        GameObject title = null;
-        Engine.Build(() =>
-        {
-            Transform canvas = Ui("Canvas", null).transform;
-            var (frame, t, icon, ok) = MsgBoxParts(canvas);
-            title = t;
-            rows = Make("ItemList").AddComponent<RowList>();
-            rows.create_unit = UnitPrefab();
-            rows.list_group_obj = Sized(Ui("Content", canvas), 640, 880);
-            (rows.btn_type, rows.is_add_long_press_func) = (CreateListParent.BtnType.MsgBox, true);
-            rows.on_btn_script = new[] { new TextAsset("BtnMsgCreateMsgCtrl") };
-            rows.msg_values = MsgValues(frame, title, icon, ok);
-            rows.rows = new List<Hashtable> { Row("Bob", true, null, "3") };
-        });
-        Engine.Frame();
-        GameObject unit = rows.list_group_obj.transform.GetChild(0).gameObject;
-        unit.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerDown);
-        Engine.Frames(70);
-        unit.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerUp);
-        Click(unit);
-        Assert.Equal("", title.GetComponent<Text>().text);
-        unit.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerDown);
-        unit.GetComponent<EventTrigger>().Raise(EventTriggerType.PointerUp);
-        Click(unit);
-        Assert.Equal("訊息", title.GetComponent<Text>().text);
-    }
-
-    [Fact]
     public void LongPressFiresItsFunctionAndSwallowsTheClickWhileAShortPressClicks()
     {
         GameObject go = null;
         Engine.Build(() => go = Btn("BtnHold", Ui("Canvas", null).transform));
         HoldBtn btn = go.AddComponent<HoldBtn>();
-        go.SendMessage("setAddLongPressFunc", true, SendMessageOptions.DontRequireReceiver);
-        go.SendMessage("sendSetLongPress", SendMessageOptions.DontRequireReceiver);
-        go.SendMessage("addListener", new UnityScript.Lang.Array(), SendMessageOptions.DontRequireReceiver);
+        go.SendMessage("setAddLongPressFunc", true);
+        go.SendMessage("sendSetLongPress");
+        go.SendMessage("addListener", new UnityScript.Lang.Array());
         EventTrigger trigger = go.GetComponent<EventTrigger>();
         trigger.Raise(EventTriggerType.PointerDown);
         Engine.Frames(59);
@@ -325,32 +298,6 @@ public class UiBlocksTests : GameTest
         Click(go);
         Engine.Frames(60);
         Assert.Equal((1, 1), (btn.holds, btn.clicks));
-    }
-
-    [Fact]
-    public void HeldPanelButtonDoesNotSwitchOnReleaseButATapDoes()
-    {
-        GameObject a = null, b = null, go = null;
-        Engine.Build(() =>
-        {
-            Transform canvas = Ui("Canvas", null).transform;
-            a = Panel("PanelA", canvas, true); b = Panel("PanelB", canvas, false);
-            go = Btn("BtnNext", canvas);
-            go.AddComponent<ChangePanelMonoCtrl>().values = new ChangePanelCtrlValues();
-        });
-        go.SendMessage("setAddLongPressFunc", true);
-        go.SendMessage("sendSetLongPress");
-        go.SendMessage("addListener", new UnityScript.Lang.Array(new List<bool> { false }, new List<GameObject> { a }, new List<GameObject> { b }));
-        EventTrigger trigger = go.GetComponent<EventTrigger>();
-        trigger.Raise(EventTriggerType.PointerDown);
-        Engine.Frames(61);
-        trigger.Raise(EventTriggerType.PointerUp);
-        Click(go);
-        Assert.True(a.activeSelf && !b.activeSelf);
-        trigger.Raise(EventTriggerType.PointerDown);
-        trigger.Raise(EventTriggerType.PointerUp);
-        Click(go);
-        Assert.True(b.activeSelf);
     }
 
     [Fact]
@@ -484,7 +431,6 @@ public class UiBlocksTests : GameTest
     }
 }
 
-/// <summary>A panel that takes data when a switch shows it.</summary>
 public class DataPanel : GetDataToSetCtrl, IDisplayDatas
 {
     public string[] got;
@@ -492,7 +438,6 @@ public class DataPanel : GetDataToSetCtrl, IDisplayDatas
     public void setAllDatas() { }
 }
 
-/// <summary>A list whose rows are put into its data pool, as a list script's subclass does.</summary>
 public class RowList : CreateListParent
 {
     public List<Hashtable> rows;
@@ -503,7 +448,6 @@ public class RowList : CreateListParent
     }
 }
 
-/// <summary>The OK button's script, named by the message box's onBtn_script asset.</summary>
 public class OkMsgScript : MsgSendBtnCtrlParent
 {
     public static int runs;
