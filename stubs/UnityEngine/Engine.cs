@@ -295,7 +295,7 @@ namespace UnityEngine
                         f.SetValue(to, CloneValue(f.GetValue(from) ?? Blank(f.FieldType), map));
         }
 
-        /// <summary>The serializer never leaves a field of a serializable class of the project null: a clone gets a new one.</summary>
+        /// <summary>The serializer never leaves a field of a serializable custom class null: a clone gets a new instance.</summary>
         static object Blank(Type t) =>
             t.IsClass && t.IsSerializable && !t.IsArray && !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t)
             && t.Namespace?.StartsWith("System") != true ? Activator.CreateInstance(t, true) : null;
