@@ -11,13 +11,6 @@ using static Scenes;
 public class UiBlocksTests : GameTest
 {
     /// <summary>GameTest's rerun of GlobalValues' initializer leaves these as the last test left them.</summary>
-    public UiBlocksTests()
-    {
-        GlobalValues.displayerPanelNow.Clear();
-        GlobalValues.langDic.Clear();
-        GlobalValues.lang = LangDic.LANG_EN;
-    }
-
     static GameObject Sized(GameObject go, float width, float height)
     {
         go.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
