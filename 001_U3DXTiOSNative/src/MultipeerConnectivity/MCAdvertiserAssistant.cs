@@ -65,6 +65,9 @@ namespace U3DXT.iOS.Native.MultipeerConnectivity {
 	MCAdvertiserAssistant delegating
 	\*================================================================================*/
 		private _MCAdvertiserAssistantDelegate _Delegate;
+		private _MCAdvertiserAssistantDelegate _EventsDelegate { get { if (_Delegate == null) { _Delegate = new _MCAdvertiserAssistantDelegate(); Delegate = _Delegate; } return _Delegate; } }
+		public event System.EventHandler<System.EventArgs> DidDismissInvitation { add { _EventsDelegate._DidDismissInvitationHandlers += value; } remove { _EventsDelegate._DidDismissInvitationHandlers -= value; } }
+		public event System.EventHandler<System.EventArgs> AssitantWillPresentInvitation { add { _EventsDelegate._AssitantWillPresentInvitationHandlers += value; } remove { _EventsDelegate._AssitantWillPresentInvitationHandlers -= value; } }
 		/// <summary>
 		/// Turns the abstract delegate into two event handler chains, so several listeners can
 		/// subscribe through one native delegate. Each override does nothing when its chain is

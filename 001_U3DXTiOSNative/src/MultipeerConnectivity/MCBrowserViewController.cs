@@ -57,6 +57,10 @@ namespace U3DXT.iOS.Native.MultipeerConnectivity {
 	MCBrowserViewController delegating
 	\*================================================================================*/
 		private _MCBrowserViewControllerDelegate _Delegate;
+		private _MCBrowserViewControllerDelegate _EventsDelegate { get { if (_Delegate == null) { _Delegate = new _MCBrowserViewControllerDelegate(); Delegate = _Delegate; } return _Delegate; } }
+		public System.Func<MCBrowserViewController, MCPeerID, Dictionary<object, object>, bool> ShouldPresentNearbyHandler { set { _EventsDelegate._ShouldPresentNearbyHandler = value; } }
+		public event System.EventHandler<System.EventArgs> DidFinish { add { _EventsDelegate._DidFinishHandlers += value; } remove { _EventsDelegate._DidFinishHandlers -= value; } }
+		public event System.EventHandler<System.EventArgs> WasCancelled { add { _EventsDelegate._WasCancelledHandlers += value; } remove { _EventsDelegate._WasCancelledHandlers -= value; } }
 		internal class _MCBrowserViewControllerDelegate : MCBrowserViewControllerDelegate {
 			/// <summary>
 			/// This is a single Func rather than an event chain, because the callback must produce

@@ -58,6 +58,12 @@ namespace U3DXT.iOS.Native.MultipeerConnectivity {
 	MCSession delegating
 	\*================================================================================*/
 		private _MCSessionDelegate _Delegate;
+		private _MCSessionDelegate _EventsDelegate { get { if (_Delegate == null) { _Delegate = new _MCSessionDelegate(); Delegate = _Delegate; } return _Delegate; } }
+		public event System.EventHandler<DidFinishReceivingResourceWithNameEventArgs> DidFinishReceivingResourceWithName { add { _EventsDelegate._DidFinishReceivingResourceWithNameHandlers += value; } remove { _EventsDelegate._DidFinishReceivingResourceWithNameHandlers -= value; } }
+		public System.Func<MCSession, object[], MCPeerID, bool> DidReceiveCertificateHandler { set { _EventsDelegate._DidReceiveCertificateHandler = value; } }
+		public event System.EventHandler<DidReceiveEventArgs> DidReceive { add { _EventsDelegate._DidReceiveHandlers += value; } remove { _EventsDelegate._DidReceiveHandlers -= value; } }
+		public event System.EventHandler<DidStartReceivingResourceWithNameEventArgs> DidStartReceivingResourceWithName { add { _EventsDelegate._DidStartReceivingResourceWithNameHandlers += value; } remove { _EventsDelegate._DidStartReceivingResourceWithNameHandlers -= value; } }
+		public event System.EventHandler<DidChangeEventArgs> DidChange { add { _EventsDelegate._DidChangeHandlers += value; } remove { _EventsDelegate._DidChangeHandlers -= value; } }
 		internal class _MCSessionDelegate : MCSessionDelegate {
 			internal System.EventHandler<DidFinishReceivingResourceWithNameEventArgs> _DidFinishReceivingResourceWithNameHandlers;
 			public override void DidFinishReceivingResourceWithName(MCSession session, string resourceName, MCPeerID peerID, NSURL localURL, NSError error) {
