@@ -121,8 +121,12 @@ public static class IosExample
 
     class PrintingSessionDelegate : MCSessionDelegate
     {
-        public override void DidChange(MCSession session, MCPeerID peerID, MCSessionState state) =>
-            Console.WriteLine("delegate DidChange: " + Name(peerID) + " " + state + " (peer wrapper #" + peerID.GetHashCode() + ")");
+        MCPeerID first;
+        public override void DidChange(MCSession session, MCPeerID peerID, MCSessionState state)
+        {
+            first = first ?? peerID;
+            Console.WriteLine("delegate DidChange: " + Name(peerID) + " " + state + " (same peer wrapper as the first call: " + ReferenceEquals(first, peerID) + ")");
+        }
         public override void DidReceive(MCSession session, NSData data, MCPeerID peerID) =>
             Console.WriteLine("delegate DidReceive: " + Device.Get(data.Uuid, "bytes") + " from " + Name(peerID));
         public override void DidStartReceivingResourceWithName(MCSession session, string resourceName, MCPeerID peerID, NSProgress progress) =>

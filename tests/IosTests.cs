@@ -11,12 +11,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Issue 8: the iOS bindings on the device stand-in.</summary>
-public class IosTests
+public class IosTests : IDisposable
 {
     const string StateChanged = "session:peer:didChangeState:";
     const string Certificate = "session:didReceiveCertificate:fromPeer:certificateHandler:";
     const string ShouldPresent = "browserViewController:shouldPresentNearbyPeer:withDiscoveryInfo:";
     readonly string remote;
+    readonly RuntimePlatform platform = Application.platform;
 
     public IosTests()
     {
@@ -25,6 +26,8 @@ public class IosTests
         Device.Attach(typeof(MCSession).Assembly);
         remote = Device.Make("MCPeerID", "displayName", "Remote");
     }
+
+    public void Dispose() => Application.platform = platform;
 
     static string RaiseCertificate(MCSession s, string peer) =>
         Device.Raise(s.Uuid, Certificate, "session", s.Uuid, "certificate", "[\"c1\",\"c2\"]", "peerID", peer);
