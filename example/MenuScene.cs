@@ -28,5 +28,10 @@ public static partial class Scenes
         home.fadePanel = Ui("FadePanel", canvas, typeof(Image));
         home.fadePanel.SetActive(false);
         home.musicName = "GlobalValues.AUDIO_BGM_MENU";
+        BtnStart run = start.AddComponent<BtnStart>();
+        run.isMenuBtnStart = true;
+        run.fadePanel = home.fadePanel;
+        run.musicName = GlobalValues.AUDIO_BGM_GAME;
+        start.GetComponent<Button>().onClick.AddPersistentListener(run.onBtn);
     }
 }

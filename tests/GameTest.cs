@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,11 +17,19 @@ public abstract class GameTest : IDisposable
     protected readonly string prefsPath = Path.GetTempFileName();
     protected GameHost host;
 
+    /// <summary>The game's static values as the program starts (a type initializer does not run twice).</summary>
+    static readonly (FieldInfo field, object value)[] initialValues = typeof(GlobalValues).GetFields(BindingFlags.Static | BindingFlags.Public)
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, Fresh(f.GetValue(null)))).ToArray();
+
+    /// <summary>A copy of an initial value: arrays cloned, collections (all empty at start) made anew.</summary>
+    static object Fresh(object value) =>
+        value is Array a ? a.Clone() : value is System.Collections.ICollection ? Activator.CreateInstance(value.GetType()) : value;
+
     protected GameTest()
     {
         Engine.Reset();
         LeanTween.reset();
-        typeof(GlobalValues).TypeInitializer.Invoke(null, null);
+        foreach (var (field, value) in initialValues) field.SetValue(null, Fresh(value));
         AudioPlayer.instance = null;
         ADBanner.instance = null;
         GooglePlayGames.PlayGamesPlatform.Instance.SignOut();

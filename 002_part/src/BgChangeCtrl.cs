@@ -80,6 +80,8 @@ public class BgChangeCtrl : MyMonoBehaviour {
 					tmpTra.position = new Vector3(tmpTra.position.x,lastTra.position.y - GlobalValues.SCREEN_HEIGHT,tmpTra.position.z);
 
 					tmpTra.SetSiblingIndex(lastIndex);
+					// The next tile, one screen lower, now drives the score.
+					oY -= GlobalValues.SCREEN_HEIGHT;
 
 					for(var j=0;j<tmpTra.childCount;j++){ 
 						

@@ -80,10 +80,10 @@ namespace UnityEngine
                 if (!b.started && b.awoken && b.isActiveAndEnabled)
                 {
                     b.started = true;
-                    Call(b, "Start", null);
+                    Message(b, "Start");
                 }
-            foreach (Behaviour b in Live<Behaviour>()) if (b.started && b.isActiveAndEnabled) Call(b, "FixedUpdate", null);
-            foreach (Behaviour b in Live<Behaviour>()) if (b.started && b.isActiveAndEnabled) Call(b, "Update", null);
+            foreach (Behaviour b in Live<Behaviour>()) if (b.started && b.isActiveAndEnabled) Message(b, "FixedUpdate");
+            foreach (Behaviour b in Live<Behaviour>()) if (b.started && b.isActiveAndEnabled) Message(b, "Update");
             foreach (Coroutine c in coroutines.ToList()) c.Step();
             coroutines.RemoveAll(c => c.stopped);
             LateTick?.Invoke();
@@ -91,6 +91,13 @@ namespace UnityEngine
             destroyQueue.Clear();
             Input.keysDown.Clear();
             if (pendingScene.HasValue) LoadScene(pendingScene.Value);
+        }
+
+        /// <summary>A message of the player loop: as in Unity, an exception is logged and the frame goes on.</summary>
+        static void Message(Behaviour b, string name)
+        {
+            try { Call(b, name, null); }
+            catch (Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message); }
         }
 
         public static void Frames(int count) { for (int i = 0; i < count; i++) Frame(); }
@@ -229,7 +236,7 @@ namespace UnityEngine
         /// <summary>The physics engine's part: every collider script on the object gets OnTriggerEnter2D.</summary>
         public static void TriggerEnter2D(GameObject receiver, Collider2D other)
         {
-            if (!receiver.activeInHierarchy) return;
+            if (!receiver.activeInHierarchy || !other.isActiveAndEnabled) return;
             foreach (Component c in receiver.components.ToList())
                 if (c is Behaviour b && b.isActiveAndEnabled) Call(c, "OnTriggerEnter2D", new object[] { other });
         }
