@@ -118,8 +118,58 @@ public static partial class Scenes
         SceneBtn("BtnStart", m.stopPanel.transform, "menu", m.fadePanel, GlobalValues.AUDIO_BGM_MENU);
         m.stopPanel.SetActive(false);
         m.loadingPanel.SetActive(false);
+        GameOverPanels(m);
+        m.fadePanel.transform.SetAsLastSibling();
         m.fadePanel.SetActive(false);
         return m;
+    }
+
+    /// <summary>
+    /// The result panel (Result, retry, menu, leaderboard, stars), the continue panel (watch an
+    /// ad or decline; its "start" clip shows the result), and the game-over object that the
+    /// character's "die" clip shows.
+    /// </summary>
+    static void GameOverPanels(MainObjects m)
+    {
+        m.resultPanel = Ui("ResultPanel", m.canvas, typeof(Image), typeof(Result));
+        Transform panel = m.resultPanel.transform;
+        Result result = m.resultPanel.GetComponent<Result>();
+        result.scoreText = Label("ResultScoreText", panel);
+        result.highScoreText = Label("ResultHighScoreText", panel);
+        result.newRecord = Ui("NewRecord", panel, typeof(Image));
+        SceneBtn("BtnRetry", panel, "main", m.fadePanel, "");
+        SceneBtn("BtnMenu", panel, "menu", m.fadePanel, GlobalValues.AUDIO_BGM_MENU);
+        GameObject social = Btn("BtnSocial", panel);
+        social.GetComponent<Button>().onClick.AddPersistentListener(social.AddComponent<BtnSocial>().onBtn);
+        Make("StarParticle", panel, typeof(ParticleSystem), typeof(Renderer), typeof(StarParticle));
+        m.resultPanel.SetActive(false);
+
+        m.continuePanel = Ui("ContinuePanel", m.canvas, typeof(Image), typeof(Animator));
+        panel = m.continuePanel.transform;
+        GameObject ad = Engine.Prefab("UnityAds");
+        ad.AddComponent<UnityAdsForNextLevel>();
+        GameObject yes = Btn("BtnContinueO", panel), no = Btn("BtnContinueX", panel);
+        BtnContinueO watch = yes.AddComponent<BtnContinueO>();
+        watch.adObj = ad;
+        watch.o_hide = Ui("BtnContinueOHide", panel, typeof(Image));
+        watch.x_hide = Ui("BtnContinueXHide", panel, typeof(Image));
+        watch.o_hide.SetActive(false);
+        watch.x_hide.SetActive(false);
+        yes.GetComponent<Button>().onClick.AddPersistentListener(watch.onBtn);
+        BtnContinueX decline = no.AddComponent<BtnContinueX>();
+        decline.continuePanel = m.continuePanel;
+        no.GetComponent<Button>().onClick.AddPersistentListener(decline.onBtn);
+        GameObject toResult = Make("ContinueToResult", panel, typeof(ASEnabalResultPanel));
+        toResult.GetComponent<ASEnabalResultPanel>().resultPanel = m.resultPanel;
+        toResult.SetActive(false);
+        m.continuePanel.GetComponent<Animator>().AddClipAction("start", () => toResult.SetActive(true));
+        m.continuePanel.SetActive(false);
+
+        GameObject over = m.gameOver = Make("GameOver", m.canvas, typeof(ASEnabalContinuePanel));
+        over.GetComponent<ASEnabalContinuePanel>().continuePanel = m.continuePanel;
+        over.GetComponent<ASEnabalContinuePanel>().resultPanel = m.resultPanel;
+        over.SetActive(false);
+        m.anime.GetComponent<Animator>().AddClipAction("die", () => over.SetActive(true));
     }
 
     /// <summary>A BtnStart button that fades and loads a scene, putting afro 0 and marsh 0 back.</summary>
@@ -137,13 +187,14 @@ public static partial class Scenes
 
     /// <summary>
     /// Course prefab "SceneObj_n": a marshmallow and a rock (each with its shadow), a cliff wall
-    /// and the five foods, named "Kind_N" as CreateSceneObj and MCCollision read them.
+    /// and the five foods, named "Kind_N" as CreateSceneObj and MCCollision read them (the
+    /// marshmallow is "Marsh_10", apart from the skins' Marsh_0..6 that `hit` would find first).
     /// </summary>
     static GameObject Course(int n)
     {
         GameObject course = Engine.Prefab("SceneObj_" + n);
         float side = n % 2 == 0 ? 1 : -1;
-        Enemy("Marsh_1", "Shadow_0", course.transform, new Vector3(-1.5f * side, 3, 0), true);
+        Enemy("Marsh_10", "Shadow_0", course.transform, new Vector3(-1.5f * side, 3, 0), true);
         Enemy("Solid_0", "Shadow_1", course.transform, new Vector3(1.5f * side, -3, 0), false);
         GameObject wall = SpriteObj("Wall_0", course.transform);
         wall.transform.localPosition = new Vector3(-GlobalValues.SCREEN_HALF * side, 0, 0);

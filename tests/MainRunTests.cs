@@ -123,8 +123,8 @@ public class MainRunTests : RunTest
         Transform solid = course.Find("Solid_0");
         Assert.Equal(-(int)Mathf.Round(solid.position.y * 100), solid.GetComponent<SpriteRenderer>().sortingOrder);
         Assert.False(course.Find("Food_0").gameObject.activeSelf);
-        Assert.Equal((1f, 2f, 1f), (course.Find("Marsh_1").localScale.x, course.Find("Food_1").localScale.x, course.Find("Food_4").localScale.x));
-        Animator marsh = course.Find("Marsh_1").GetComponent<Animator>();
+        Assert.Equal((1f, 2f, 1f), (course.Find("Marsh_10").localScale.x, course.Find("Food_1").localScale.x, course.Find("Food_4").localScale.x));
+        Animator marsh = course.Find("Marsh_10").GetComponent<Animator>();
         Assert.Equal(0f, marsh.speed);
         Run("click BtnPlayAgain", "frames 1");
         Assert.Equal(1f, marsh.speed);

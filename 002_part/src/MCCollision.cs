@@ -23,6 +23,7 @@ public class MCCollision : MyMonoBehaviour {
 		
 		// All contacts are ignored after game over.
 		if(!GlobalValues.isGameOver){
+			var isHit = !GlobalValues.isGhost || GlobalValues.isNoDie;
 			var otherName = other.transform.name;
 			var otherNameArr = otherName.Split("_"[0]);
 			var otherKind = otherNameArr[0];
@@ -147,7 +148,7 @@ public class MCCollision : MyMonoBehaviour {
 			}
 	
 			// Hit effect for the same kill or invincible contacts as above.
-			if(((otherKind == "Wall" && thisKind == "MCBody") || otherKind =="Solid" || otherKind == "Marsh")  && (!GlobalValues.isGhost || GlobalValues.isNoDie)){
+			if(((otherKind == "Wall" && thisKind == "MCBody") || otherKind =="Solid" || otherKind == "Marsh")  && isHit){
 				
 
 				var tmpAudioIns = GlobalValues.audioPlayerObj.GetComponent(typeof(AudioPlayer)) as AudioPlayer;

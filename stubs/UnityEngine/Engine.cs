@@ -157,6 +157,8 @@ namespace UnityEngine
             if (!obj) return;
             if (obj is GameObject go)
             {
+                // As in Unity, every script of the hierarchy is disabled before any component goes.
+                if (go.activeInHierarchy) Propagate(go, false);
                 foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
                 foreach (Component c in go.components.ToList()) DestroyComponent(c);
                 go.transform.parent?.children.Remove(go.transform);
