@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,19 +17,19 @@ public abstract class GameTest : IDisposable
     protected readonly string prefsPath = Path.GetTempFileName();
     protected GameHost host;
 
+    /// <summary>The game's static values as the program starts (a type initializer does not run twice).</summary>
+    static readonly (FieldInfo field, object value)[] initialValues = typeof(GlobalValues).GetFields(BindingFlags.Static | BindingFlags.Public)
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, Fresh(f.GetValue(null)))).ToArray();
+
+    /// <summary>A copy of an initial value: arrays cloned, collections (all empty at start) made anew.</summary>
+    static object Fresh(object value) =>
+        value is Array a ? a.Clone() : value is System.Collections.ICollection ? Activator.CreateInstance(value.GetType()) : value;
+
     protected GameTest()
     {
         Engine.Reset();
         LeanTween.reset();
-        // Reflection runs a static constructor only once, and it leaves out initializers to default
-        // values (isTest = false, coin = 0): clear every field, then call its body again.
-        foreach (var f in typeof(GlobalValues).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public))
-            f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-        var cctor = new System.Reflection.Emit.DynamicMethod("GlobalValuesInit", null, Type.EmptyTypes, typeof(GlobalValues), true);
-        System.Reflection.Emit.ILGenerator il = cctor.GetILGenerator();
-        il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(GlobalValues).TypeInitializer);
-        il.Emit(System.Reflection.Emit.OpCodes.Ret);
-        cctor.Invoke(null, null);
+        foreach (var (field, value) in initialValues) field.SetValue(null, Fresh(value));
         AudioPlayer.instance = null;
         ADBanner.instance = null;
         GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
