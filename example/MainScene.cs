@@ -57,6 +57,8 @@ public static partial class Scenes
         m.fire.SetActive(false);
         GameObject hitEffect = Engine.Prefab("HitEffect");
         hitEffect.AddComponent<SpriteRenderer>().sprite = new Sprite("HitEffect");
+        ParticleSystem burst = hitEffect.AddComponent<ParticleSystem>();
+        (burst.loop, burst.duration, burst.stopAction) = (false, 0.5f, ParticleSystemStopAction.Destroy);
         foreach (string collider in new[] { "MCBody_0", "MCMarsh_0" })
             Make(collider, m.character, typeof(BoxCollider2D), typeof(MCCollision)).GetComponent<MCCollision>().collisionObj = hitEffect;
         m.anime = Make("MCAnime", m.character, typeof(Animator));

@@ -19,13 +19,30 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
-    public class ParticleSystem : Component
+    public enum ParticleSystemStopAction { None, Disable, Destroy }
+
+    /// <summary>Plays on enable; one that does not loop stops after its duration and then takes its stop action.</summary>
+    public class ParticleSystem : Behaviour
     {
+        public bool playOnAwake = true, loop = true;
+        public float duration = 1;
+        public ParticleSystemStopAction stopAction;
+        float played;
         public bool isPlaying { get; private set; }
         public void Play() => Play(true);
-        public void Play(bool withChildren) => isPlaying = true;
+        public void Play(bool withChildren) { isPlaying = true; played = 0; }
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) => isPlaying = false;
+
+        void OnEnable() { if (playOnAwake) Play(); }
+
+        void Update()
+        {
+            if (!isPlaying || loop || (played += Time.deltaTime) < duration) return;
+            isPlaying = false;
+            if (stopAction == ParticleSystemStopAction.Destroy) Destroy(gameObject);
+            if (stopAction == ParticleSystemStopAction.Disable) gameObject.SetActive(false);
+        }
     }
 
     /// <summary>
