@@ -21,7 +21,7 @@ public static partial class Scenes
 
     static void BuildMain()
     {
-        MainObjects m = BuildMainObjects();
+        MainObjects m = BuildMainObjects(GlobalValues.CHANGE_LEVEL_SCORE.Length);
         GameInit init = m.camera.AddComponent<GameInit>();
         init.MCTra = m.character;
         init.sceneObjPoolTra = m.pool;
@@ -42,8 +42,8 @@ public static partial class Scenes
         init.loadingPanel = m.loadingPanel;
     }
 
-    /// <summary>Builds everything scene "main" has but its init script (GameInit or TutorialInit).</summary>
-    public static MainObjects BuildMainObjects()
+    /// <summary>Builds everything scene "main" has but its init script (GameInit or TutorialInit), with a course pool for each of the levels.</summary>
+    public static MainObjects BuildMainObjects(int levels)
     {
         var m = new MainObjects { character = Make("MC").transform };
         m.character.localPosition = new Vector3(0, 2, 0);
@@ -73,7 +73,7 @@ public static partial class Scenes
         GameObject[] courses = Enumerable.Range(0, CourseKinds).Select(Course).ToArray();
         m.pool = Make("SceneObjPool").transform;
         m.pool.gameObject.AddComponent<SceneObjPool>().sceneObjArr = courses.Select(c => c.transform).ToArray();
-        for (int level = 1; level <= GlobalValues.CHANGE_LEVEL_SCORE.Length; level++)
+        for (int level = 1; level <= levels; level++)
         {
             Transform levelPool = Make("Level_" + level, m.pool).transform;
             for (int n = 0; n < CourseKinds; n++)

@@ -21,6 +21,7 @@ public static partial class Scenes
         Engine.RegisterScene(0, "op", BuildOp);
         Engine.RegisterScene(1, "menu", BuildMenu);
         Engine.RegisterScene(2, "main", BuildMain);
+        Engine.RegisterScene(3, "tutorial", BuildTutorial);
     }
 
     public static GameObject Make(string name, Transform parent = null, params Type[] components)

@@ -30,7 +30,8 @@ namespace UnityEngine
 
     /// <summary>
     /// SetTrigger records the trigger and runs what the host registered for it on this animator:
-    /// the clip's effects and its animation events.
+    /// the clip's effects and its animation events. What is registered under Entry is the default
+    /// state's clip, played each time the animator is enabled.
     /// </summary>
     public class Animator : Behaviour
     {
@@ -44,10 +45,19 @@ namespace UnityEngine
             list.Add(action);
         }
 
+        public const string Entry = "";
+
         public void SetTrigger(string name)
         {
             triggers.Add(name);
-            if (clips.TryGetValue(name, out List<Action> list))
+            Play(name);
+        }
+
+        void OnEnable() => Play(Entry);
+
+        void Play(string clip)
+        {
+            if (clips.TryGetValue(clip, out List<Action> list))
                 foreach (Action action in list.ToArray()) action();
         }
     }
