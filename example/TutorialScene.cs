@@ -14,6 +14,13 @@ public static partial class Scenes
     static void BuildTutorial()
     {
         MainObjects m = BuildMainObjects(TutorialLevels);
+        // A lesson level's courses hold only the foods taught by then: none on level 1, the coins
+        // (Food_1..3) from level 2, the gold afro (Food_4) from 3, the big afro (Food_0) on 4.
+        for (int level = 1; level <= TutorialLevels; level++)
+            foreach (Transform group in m.pool.GetChild(level - 1))
+                foreach (Transform course in group)
+                    for (int k = 0; k < 5; k++)
+                        if ((k == 0 ? 4 : k == 4 ? 3 : 2) > level) Object.DestroyImmediate(course.Find("Food_" + k).gameObject);
         TutorialInit init = m.camera.AddComponent<TutorialInit>();
         init.MCTra = m.character;
         init.sceneObjPoolTra = m.pool;
