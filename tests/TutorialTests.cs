@@ -116,4 +116,50 @@ public class TutorialTests : GameTest
         Assert.Equal("audio_bgm_result_001", Channel(GlobalValues.AUDIO_BGM_INDEX).clip.name);
         Assert.False(Channel(GlobalValues.AUDIO_BGM_INDEX).loop || Channel(GlobalValues.AUDIO_SND_INDEX3).isPlaying);
     }
+
+    [Fact]
+    public void TimeUpPutsTheAfroBackSavesTheTutorialDoneAndGoLoadsTheRun()
+    {
+        // The menu's InputLevel test tool sets the starting level: the last lesson level.
+        GlobalValues.INIT_LEVEL = 4;
+        StartAtTutorial();
+        Run("hit Food_4");
+        Assert.Equal("Afro_1", GlobalValues.mcAfroTra.GetChild(0).name);
+        Run("frames 530");
+        Assert.False(Shown(GlobalValues.goPannel));
+        Run("frames 20");
+        Assert.True(Shown(GlobalValues.goPannel));
+        Assert.Equal("Afro_0", GlobalValues.mcAfroTra.GetChild(0).name);
+        Assert.False(GlobalValues.isTutorial);
+        PlayerPrefs.path = prefsPath;
+        Assert.False(PlayerPrefsX.GetBool("isTutorial"));
+        Run("click BtnGo", "frames 1");
+        Assert.Equal("main", Application.loadedLevelName);
+        Assert.False(GlobalValues.isNowInTutorial);
+        Assert.Equal((2, 1), (GlobalValues.changeTime, GlobalValues.life));
+    }
+
+    [Fact]
+    public void AContinueWithinTheLimitKeepsLevelAndScoreAndTheNextResetsThem()
+    {
+        StartAtMenu();
+        (GlobalValues.isBtnContune, GlobalValues.level, GlobalValues.score) = (true, 3, 7);
+        Run("click BtnStart", "frames 62");
+        Assert.Equal((3, 7, 1, false), (GlobalValues.level, GlobalValues.score, GlobalValues.continueTime, GlobalValues.isBtnContune));
+        Assert.Equal("7", TextOf("ScoreText"));
+        GlobalValues.isBtnContune = true;
+        Run("click BtnStop", "click BtnStart", "frames 200", "click BtnStart", "frames 62");
+        Assert.Equal("tutorial", Application.loadedLevelName);
+        Assert.Equal((1, 0, 0, false), (GlobalValues.level, GlobalValues.score, GlobalValues.continueTime, GlobalValues.isBtnContune));
+    }
+
+    [Fact]
+    public void ColdStartOfTheTutorialLoadsTheOpening()
+    {
+        Start();
+        Engine.LoadScene(3);
+        Run("frames 1");
+        Assert.Equal("op", Application.loadedLevelName);
+        Assert.Null(GlobalValues.goPannel);
+    }
 }
