@@ -140,6 +140,20 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
+    public void GameOverInTheTutorialGoesBackToTheMenu()
+    {
+        GlobalValues.INIT_TUTORIAL_LIFE = 1;
+        StartAtTutorial();
+        PastFirstLesson();
+        Run("hit Solid_0");
+        Assert.True(GlobalValues.isGameOver);
+        Assert.True(Find("GameOver").activeSelf);
+        Assert.Null(Engine.Find("ContinuePanel"));
+        Run("frames 1");
+        Assert.Equal("menu", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void AContinueWithinTheLimitKeepsLevelAndScoreAndTheNextResetsThem()
     {
         StartAtMenu();
