@@ -45,7 +45,7 @@ public static partial class Scenes
         canvas.gameObject.AddComponent<CanvasGroup>();
         // The falling marshmallow picks marshmallow 7 and above, so the menu's pool holds two more.
         Transform pool = Engine.Find("MarshObjPool").transform;
-        for (int i = 7; i < 9; i++) SpriteObj("Marsh_" + i, Make("MarshPool_" + i, pool).transform);
+        for (int i = 7; i < 9; i++) SpriteObj("Marsh_" + i, Make("MarshPool_" + i, pool).transform).SetActive(false);
 
         Transform store = Ui("Store", canvas).transform;
         GameObject initScore = Btn("BtnInitScore", store);

@@ -60,11 +60,11 @@ public static partial class Scenes
         return go;
     }
 
-    /// <summary>A pool of slots 0..count-1, each holding one "Kind_i" sprite.</summary>
+    /// <summary>A pool of slots 0..count-1, each holding one "Kind_i" sprite, hidden until it is put on the character.</summary>
     public static Transform Pool(string name, string kind, int count, Transform parent)
     {
         Transform pool = Make(name, parent).transform;
-        for (int i = 0; i < count; i++) SpriteObj(kind + "_" + i, Make(kind + "Pool_" + i, pool).transform);
+        for (int i = 0; i < count; i++) SpriteObj(kind + "_" + i, Make(kind + "Pool_" + i, pool).transform).SetActive(false);
         return pool;
     }
 
