@@ -16,7 +16,7 @@ public class GameHost
         Engine.LoadScene(0);
     }
 
-    /// <summary>Runs one command; false on quit.</summary>
+    /// <summary>Runs one command; false on quit, or once the game has asked to quit. On quit the prefs are saved, as the engine does.</summary>
     public bool Run(string line)
     {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -26,7 +26,7 @@ public class GameHost
         {
             switch (words[0])
             {
-                case "quit": return false;
+                case "quit": Application.Quit(); break;
                 case "frames": Engine.Frames(int.Parse(arg)); break;
                 case "click": Click(Named(arg)); break;
                 case "press": Named(arg).GetComponent<EventTrigger>().Raise(EventTriggerType.PointerDown); break;
@@ -45,7 +45,8 @@ public class GameHost
         {
             Console.WriteLine("error: " + e.Message);
         }
-        return true;
+        if (Application.quitRequested) PlayerPrefs.Save();
+        return !Application.quitRequested;
     }
 
     static GameObject Named(string name) => Engine.Find(name) ?? throw new ArgumentException("no active object named " + name);

@@ -19,7 +19,8 @@ public static class Program
         var host = new GameHost(prefs);
         string line;
         while ((line = Console.ReadLine()) != null)
-            if (!host.Run(line)) break;
+            if (!host.Run(line)) return 0;
+        host.Run("quit");
         return 0;
     }
 }
