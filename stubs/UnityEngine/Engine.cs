@@ -116,7 +116,7 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>Every live object with the given name, roots first.</summary>
+        /// <summary>The first live object with the given name (active only, unless asked otherwise), roots first.</summary>
         public static GameObject Find(string name, bool activeOnly = true) =>
             Roots().SelectMany(r => r.Walk()).Select(t => t.gameObject).FirstOrDefault(o => o.name == name && (!activeOnly || o.activeInHierarchy));
 
