@@ -23,6 +23,13 @@ public static partial class Scenes
     {
         MainObjects m = BuildMainObjects(GlobalValues.CHANGE_LEVEL_SCORE.Length);
         GameInit init = m.camera.AddComponent<GameInit>();
+        WireInit(init, m);
+        init.loadingPanel = m.loadingPanel;
+    }
+
+    /// <summary>Wires what GameInit and TutorialInit both read (fields of the same names on either).</summary>
+    static void WireInit(dynamic init, MainObjects m)
+    {
         init.MCTra = m.character;
         init.sceneObjPoolTra = m.pool;
         init.BGsTra = m.bgs;
@@ -39,7 +46,6 @@ public static partial class Scenes
         init.mcLightBackTra = m.lightBack;
         init.mcAnimeObj = m.anime;
         init.stopPanel = m.stopPanel;
-        init.loadingPanel = m.loadingPanel;
     }
 
     /// <summary>Builds everything scene "main" has but its init script (GameInit or TutorialInit), with a course pool for each of the levels.</summary>

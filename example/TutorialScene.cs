@@ -22,22 +22,7 @@ public static partial class Scenes
                     for (int k = 0; k < 5; k++)
                         if ((k == 0 ? 4 : k == 4 ? 3 : 2) > level) Object.DestroyImmediate(course.Find("Food_" + k).gameObject);
         TutorialInit init = m.camera.AddComponent<TutorialInit>();
-        init.MCTra = m.character;
-        init.sceneObjPoolTra = m.pool;
-        init.BGsTra = m.bgs;
-        init.scoreText = m.scoreText;
-        init.coinText = m.coinText;
-        init.lifeText = m.lifeText;
-        init.noDieTimeSliderObj = m.noDieSlider;
-        init.GoldAfroTimeSliderObj = m.goldSlider;
-        init.mcBodyTra = m.body;
-        init.mcMarshTra = m.marsh;
-        init.mcAfroTra = m.afro;
-        init.mcShadowTra = m.shadow;
-        init.mcEffectFireObj = m.fire;
-        init.mcLightBackTra = m.lightBack;
-        init.mcAnimeObj = m.anime;
-        init.stopPanel = m.stopPanel;
+        WireInit(init, m);
 
         // The first lesson is up as the scene starts: everything stops while its picture swaps
         // between a marshmallow and a rock, then the run goes on at the coin level.
