@@ -56,14 +56,9 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         public static string gameId { get; private set; }
-        public static bool testMode { get; private set; }
         public static readonly List<string> shown = new List<string>();
 
-        public static void Initialize(string appId, bool testMode = false)
-        {
-            gameId = appId;
-            Advertisement.testMode = testMode;
-        }
+        public static void Initialize(string appId, bool testMode = false) => gameId = appId;
 
         public static bool isReady(string zoneId = null) => gameId != null;
 

@@ -8,8 +8,5 @@ namespace UnityScript.Lang
     {
         public Array(params object[] items) { foreach (object item in items) List.Add(item); }
         public object this[int index] { get => List[index]; set => List[index] = value; }
-        public int length => List.Count;
-        public void Add(object item) => List.Add(item);
-        public int Push(object item) { List.Add(item); return List.Count; }
     }
 }

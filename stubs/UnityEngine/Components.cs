@@ -89,7 +89,7 @@ namespace UnityEngine
         public void Stop() => isPlaying = false;
     }
 
-    public class Collider2D : Behaviour { public bool isTrigger = true; }
+    public class Collider2D : Behaviour { }
     public class BoxCollider2D : Collider2D { }
 
     public class CanvasGroup : Component
@@ -122,8 +122,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static ScriptableObject CreateInstance(string className) => CreateInstance(Engine.FindType(className));
-        public static ScriptableObject CreateInstance(Type type) => (ScriptableObject)Activator.CreateInstance(type, true);
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
+        public static ScriptableObject CreateInstance(string className) => (ScriptableObject)Activator.CreateInstance(Engine.FindType(className), true);
     }
 }

@@ -32,8 +32,6 @@ namespace UnityEngine
             scenes.Where(s => s.Value.name == name).Select(s => (int?)s.Key).FirstOrDefault()
             ?? throw new ArgumentException("Scene '" + name + "' is not registered");
 
-        internal static string SceneName(int index) => scenes[index].name;
-
         internal static void RequestLoad(int index)
         {
             if (!scenes.ContainsKey(index)) throw new ArgumentException("Scene " + index + " is not registered");
@@ -49,6 +47,11 @@ namespace UnityEngine
             Application.loadedLevelName = scenes[index].name;
             Build(scenes[index].build);
             // What Awake destroyed while loading is gone before any Start runs.
+            DestroyQueued();
+        }
+
+        static void DestroyQueued()
+        {
             foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
             destroyQueue.Clear();
         }
@@ -90,8 +93,7 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToList()) c.Step();
             coroutines.RemoveAll(c => c.stopped);
             LateTick?.Invoke();
-            foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
-            destroyQueue.Clear();
+            DestroyQueued();
             Input.keysDown.Clear();
             if (pendingScene.HasValue) LoadScene(pendingScene.Value);
         }
@@ -257,12 +259,6 @@ namespace UnityEngine
         internal static void StopCoroutines(MonoBehaviour owner, string name)
         {
             foreach (Coroutine c in coroutines) if (c.owner == owner && (name == null || c.name == name)) c.stopped = true;
-        }
-
-        internal static IEnumerator InvokeLater(MonoBehaviour owner, string name, float time)
-        {
-            yield return new WaitForSeconds(time);
-            Call(owner, name, null);
         }
 
         internal static Object Clone(Object original)

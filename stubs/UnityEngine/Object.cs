@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public virtual string name { get => objectName; set => objectName = value; }
 
-        public int GetInstanceID() => id;
-
         static bool IsNull(Object o) => (object)o == null || o.destroyed;
 
         public static bool operator ==(Object a, Object b)
@@ -33,13 +31,6 @@ namespace UnityEngine
         public override string ToString() => name;
 
         public static Object Instantiate(Object original) => Engine.Clone(original);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object clone = Engine.Clone(original);
-            ((clone as GameObject)?.transform ?? ((Component)clone).transform).position = position;
-            return clone;
-        }
-        public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original);
 
         public static void Destroy(Object obj) { if (obj) Engine.destroyQueue.Add(obj); }
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
@@ -88,10 +79,6 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public Component GetComponent(string type) => components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type);
-        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public T GetComponentInChildren<T>() => transform.Walk().Select(t => t.gameObject.GetComponent<T>()).FirstOrDefault(c => c != null);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
-            transform.Walk().Where(t => includeInactive || t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(string className) => AddComponent(Engine.FindType(className));
@@ -128,8 +115,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public bool CompareTag(string value) => tag == value;
-
         /// <summary>The active object of that name, or null.</summary>
         public static GameObject Find(string name) => Engine.Find(name);
         /// <summary>Every active object with that tag (empty when none).</summary>
@@ -148,13 +133,10 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public Component GetComponent(string type) => gameObject.GetComponent(type);
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => gameObject.SendMessageUpwards(methodName, value, options);
-        public bool CompareTag(string value) => gameObject.tag == value;
     }
 
     public class Behaviour : Component
@@ -188,9 +170,6 @@ namespace UnityEngine
         }
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
-        public void StopAllCoroutines() => Engine.StopCoroutines(this, null);
-        public void Invoke(string methodName, float time) => StartCoroutine(Engine.InvokeLater(this, methodName, time));
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class Transform : Component, IEnumerable
@@ -199,8 +178,6 @@ namespace UnityEngine
         internal List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Quaternion localRotation = Quaternion.identity;
-        public Quaternion rotation = Quaternion.identity;
 
         public override Transform transform => this;
         public Transform parent { get => parentTransform; set => SetParent(value, true); }
@@ -251,7 +228,6 @@ namespace UnityEngine
             parentTransform.children.Insert(Math.Min(Math.Max(index, 0), parentTransform.children.Count), this);
         }
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
 
         /// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>
         public Transform Find(string path)
@@ -276,8 +252,6 @@ namespace UnityEngine
         {
             localPosition = other.localPosition;
             localScale = other.localScale;
-            localRotation = other.localRotation;
-            rotation = other.rotation;
         }
 
         internal void ReplaceWith(Transform replacement)

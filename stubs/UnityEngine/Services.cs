@@ -47,7 +47,6 @@ namespace UnityEngine
         /// <summary>Set by the host per frame; 1/60 s by default.</summary>
         public static float deltaTime { get; set; } = 1f / 60f;
         public static float time { get; internal set; }
-        public static float timeScale = 1;
     }
 
     public static class Random
@@ -55,10 +54,8 @@ namespace UnityEngine
         static System.Random generator = new System.Random();
         /// <summary>Seeds the generator, as the host may.</summary>
         public static int seed { set => generator = new System.Random(value); }
-        public static void InitState(int value) => seed = value;
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
         public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
-        public static float value => (float)generator.NextDouble();
     }
 
     public static class Input
@@ -88,26 +85,22 @@ namespace UnityEngine
                     string[] p = line.Split('\t');
                     if (p.Length < 3) continue;
                     string text = Uri.UnescapeDataString(p[2]);
-                    values[Uri.UnescapeDataString(p[0])] = p[1] == "i" ? int.Parse(text, CultureInfo.InvariantCulture)
-                        : p[1] == "f" ? float.Parse(text, CultureInfo.InvariantCulture) : (object)text;
+                    values[Uri.UnescapeDataString(p[0])] = p[1] == "i" ? int.Parse(text, CultureInfo.InvariantCulture) : (object)text;
                 }
             }
         }
 
         public static void SetInt(string key, int value) => values[key] = value;
-        public static void SetFloat(string key, float value) => values[key] = value;
         public static void SetString(string key, string value) => values[key] = value;
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
         public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) => values.Remove(key);
         public static void DeleteAll() => values.Clear();
 
         public static void Save()
         {
             if (file == null) return;
-            File.WriteAllLines(file, values.Select(p => Uri.EscapeDataString(p.Key) + "\t" + (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t"
+            File.WriteAllLines(file, values.Select(p => Uri.EscapeDataString(p.Key) + "\t" + (p.Value is int ? "i" : "s") + "\t"
                 + Uri.EscapeDataString(Convert.ToString(p.Value, CultureInfo.InvariantCulture))));
         }
     }

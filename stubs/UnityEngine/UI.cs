@@ -19,8 +19,6 @@ namespace UnityEngine.Events
 
         public int GetPersistentEventCount() => persistent.Count;
         public void SetPersistentListenerState(int index, UnityEventCallState state) => persistent[index] = (persistent[index].call, state);
-        public void RemoveAllListeners() => runtime.Clear();
-
         internal void CopyPersistent(UnityEventBase from, Func<object, object> remap)
         {
             foreach (var (call, state) in from.persistent)
@@ -101,15 +99,12 @@ namespace UnityEngine.UI
         public RectTransform rectTransform => transform as RectTransform;
     }
 
-    public class MaskableGraphic : Graphic { }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
         public Font font;
@@ -118,8 +113,6 @@ namespace UnityEngine.UI
         public bool supportRichText = true, resizeTextForBestFit;
         public int resizeTextMinSize = 10, resizeTextMaxSize = 40;
         public TextAnchor alignment;
-        public HorizontalWrapMode horizontalOverflow;
-        public VerticalWrapMode verticalOverflow;
     }
 
     public class Selectable : EventSystems.UIBehaviour
