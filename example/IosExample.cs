@@ -47,7 +47,7 @@ public static class IosExample
 
         Console.WriteLine("== Advertiser");
         var info = new Dictionary<object, object> { { "level", "3" }, { "name", "Host" } };
-        var advertiser = new MCAdvertiserAssistant("afro-game", info, session);
+        var advertiser = new MCAdvertiserAssistant("runner-game", info, session);
         Console.WriteLine("device got discoveryInfo " + Device.Get(advertiser.Uuid, "discoveryInfo") + " session " + Device.Get(advertiser.Uuid, "session"));
         advertiser.Start();
         Console.WriteLine("started: " + Device.Get(advertiser.Uuid, "started"));
@@ -58,14 +58,14 @@ public static class IosExample
         Engine.Frame();
 
         Console.WriteLine("== Browser");
-        var browser = new MCBrowserViewController("afro-game", session);
+        var browser = new MCBrowserViewController("runner-game", session);
         var picker = new PrintingBrowserDelegate();
         browser.Delegate = picker;
         Console.WriteLine("optionals registered: " + Device.Get(picker.Uuid, "optionals"));
         Console.WriteLine("answer to should-present: " + RaiseShouldPresent(browser, remote, Device.Get(advertiser.Uuid, "discoveryInfo")));
         Device.Raise(browser.Uuid, "browserViewControllerDidFinish:", "browserViewController", browser.Uuid);
         Engine.Frame();
-        var events = new MCBrowserViewController("afro-game", session);
+        var events = new MCBrowserViewController("runner-game", session);
         events.WasCancelled += (s, e) => Console.WriteLine("event WasCancelled");
         events.ShouldPresentNearbyHandler = (b, peer, found) => (string)found["level"] == "3";
         Console.WriteLine("answer to should-present by handler: " + RaiseShouldPresent(events, remote, Device.Get(advertiser.Uuid, "discoveryInfo")));

@@ -9,7 +9,7 @@ public static class Program
     public static int Main(string[] args)
     {
         if (args.Length > 0 && args[0] == "ios") return IosExample.Run();
-        string prefs = Path.Combine(Path.GetTempPath(), "afro-runner-prefs.txt");
+        string prefs = Path.Combine(Path.GetTempPath(), "runner-prefs.txt");
         for (int i = 0; i + 1 < args.Length; i++)
         {
             if (args[i] == "--prefs") prefs = args[i + 1];
