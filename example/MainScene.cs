@@ -170,7 +170,8 @@ public static partial class Scenes
         GameObject toResult = Make("ContinueToResult", panel, typeof(ASEnabalResultPanel));
         toResult.GetComponent<ASEnabalResultPanel>().resultPanel = m.resultPanel;
         toResult.SetActive(false);
-        m.continuePanel.GetComponent<Animator>().AddClipAction("start", () => toResult.SetActive(true));
+        // The decline's clip shows the result, and its last key hides the continue panel.
+        m.continuePanel.GetComponent<Animator>().AddClipAction("start", () => { toResult.SetActive(true); m.continuePanel.SetActive(false); });
         m.continuePanel.SetActive(false);
 
         GameObject over = m.gameOver = Make("GameOver", m.canvas, typeof(ASEnabalContinuePanel));

@@ -56,6 +56,8 @@ public static partial class Scenes
         ClickSound(initScore);
         GameObject reInit = Btn("BtnReInitScore", store);
         reInit.GetComponent<Button>().onClick.AddPersistentListener(reInit.AddComponent<BtnReInitScore>().onBtn);
+        // The reset also writes "0M" into the text, as a Text.text call set in the inspector would.
+        reInit.GetComponent<Button>().onClick.AddPersistentListener(() => init.initScoreText.GetComponent<Text>().text = "0M");
         ClickSound(reInit);
 
         // Toggle_default (skin 0) is built before the rows, so it wakes first; it starts on.

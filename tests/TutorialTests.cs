@@ -154,6 +154,29 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
+    public void TheTutorialButtonReplaysTheLessonsAndTheMenuAfterwardsPaysWithSavedCoins()
+    {
+        GlobalValues.INIT_TUTORIAL_LIFE = 1;
+        PlayerPrefs.path = prefsPath;
+        PlayerPrefs.SetInt("coin", 1000);
+        PlayerPrefsX.SetBool("isTutorial", false);
+        PlayerPrefs.Save();
+        StartAtMenu();
+        Run("click BtnTutorial", "frames 200");
+        Assert.Equal("tutorial", Application.loadedLevelName);
+        PastFirstLesson();
+        Run("hit Wall_0");
+        Assert.True(Shown(GlobalValues.avoidCliffPannel));
+        Run("frames 1");
+        Assert.Equal("menu", Application.loadedLevelName);
+        Run("click Buy_1", "frames 600");
+        Assert.Equal("500", TextOf("CoinText"));
+        Assert.Single(Find("FallMarsh").GetComponent<Animator>().triggers);
+        PlayerPrefs.path = prefsPath;
+        Assert.Equal(500, PlayerPrefs.GetInt("coin"));
+    }
+
+    [Fact]
     public void AContinueWithinTheLimitKeepsLevelAndScoreAndTheNextResetsThem()
     {
         StartAtMenu();

@@ -15,10 +15,11 @@ public class BtnInitScore : MyMonoBehaviour
 	}
 
 	/// <summary>
-	/// Disables the button whenever coins are below the cost.
+	/// Shows the start distance, and disables the button whenever coins are below the cost.
 	/// </summary>
 	public override void Awake()
 	{
+		initScoreText.GetComponent<Text>().text = (GlobalValues.initScore + "M");
 		if (GlobalValues.coin < GlobalValues.INIT_SCORE_COIN)
 		{
 			CachedGameObject().GetComponent<Button>().interactable = false;

@@ -36,6 +36,13 @@ public class BtnRun : MyMonoBehaviour
 			if (isBtnTutorial)
 			{
 				GlobalValues.isTutorial = true;
+				PlayerPrefsX.SetBool("isTutorial", GlobalValues.isTutorial);
+				PlayerPrefs.Save();
+			}
+
+			if (musicName != string.Empty)
+			{
+				GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_BGM_INDEX, musicName, true);
 			}
 
 			GlobalValues.isMenuAnime = false;

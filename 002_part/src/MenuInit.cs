@@ -18,10 +18,13 @@ public class MenuInit : MyMonoBehaviour
 	}
 
 	/// <summary>
-	/// Global references are set before SwitchMCMarsh, which may read them.
+	/// Global references are set before SwitchMCMarsh, which may read them. Coming back from the
+	/// tutorial, coins are the saved ones again and the menu animation runs.
 	/// </summary>
 	public override void Awake()
 	{
+		GlobalValues.isNowInTutorial = false;
+		GlobalValues.isMenuAnime = true;
 		GlobalValues.coinText = coinText;
 		GlobalValues.mcAfroTra = mcAfroTra;
 		GlobalValues.mcMarshTra = mcMarshTra;
