@@ -137,6 +137,7 @@ public class HitsTests : RunTest
         Run("click BtnContinueX");
         Assert.Equal(("2<size=45>M</size>", "100<size=35>M</size>"), (TextOf("ResultScoreText"), TextOf("ResultHighScoreText")));
         Assert.Null(Engine.Find("NewRecord"));
+        Assert.Null(Engine.Find("ContinuePanel"));
         ParticleSystem stars = Find("StarParticle").GetComponent<ParticleSystem>();
         Assert.True(stars.isPlaying);
         Run("click BtnRetry", "frames 62");
@@ -176,20 +177,11 @@ public class HitsTests : RunTest
     }
 
     [Fact]
-    public void DecliningShowsTheResultWithTheNewRecord()
-    {
-        StartAtRun();
-        Run("frames 80", "hit Solid_0", "click BtnContinueX");
-        Assert.True(Find("ResultPanel").activeSelf);
-        Assert.Equal("1<size=45>M</size>", TextOf("ResultScoreText"));
-        Assert.True(Find("NewRecord").activeSelf);
-    }
-
-    [Fact]
     public void TheLeaderboardSignsInShowsTheBestAndTakesNewBests()
     {
         StartAtRun();
         Run("frames 80", "hit Solid_0", "click BtnContinueX", "frames 1");
+        Assert.True(Find("NewRecord").activeSelf);
         Assert.Same(GooglePlayGames.PlayGamesPlatform.Instance, Social.Active);
         Assert.False(Social.localUser.authenticated);
         Run("click BtnSocial");

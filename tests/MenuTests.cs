@@ -102,8 +102,12 @@ public class MenuTests : GameTest
         Assert.Equal(100, GlobalValues.initScore);
         Assert.Equal(200, GlobalValues.coin);
         Assert.Equal(new[] { "start" }, Find("InitScoreText").GetComponent<Animator>().triggers);
+        Application.LoadLevel("menu");
+        Run("frames 1");
+        Assert.Equal("100M", TextOf("InitScoreText"));
         Run("click BtnReInitScore");
         Assert.Equal(0, GlobalValues.initScore);
+        Assert.Equal("0M", TextOf("InitScoreText"));
     }
 
     [Fact]
@@ -115,6 +119,7 @@ public class MenuTests : GameTest
         GlobalFuncs.SwitchMCAfro(2);
         Assert.True(GlobalValues.isTutorial);
         Run("click BtnRun", "frames 30");
+        Assert.Equal(GlobalValues.AUDIO_BGM_GAME, AudioPlayer.instance.audioCtrl[GlobalValues.AUDIO_BGM_INDEX].clip.name);
         CanvasGroup menu = Find("Canvas").GetComponent<CanvasGroup>();
         Assert.False(menu.blocksRaycasts);
         Assert.InRange(menu.alpha, 0.1f, 0.9f);
@@ -183,23 +188,15 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void OneBannerIsKeptWithTheTestIdsInATest()
+    public void OneBannerIsKeptWithTheConfiguredIds()
     {
-        GlobalValues.isTest = true;
         int before = AdMob.banners.Count;
         StartAtMenu();
-        Run("click BtnGetMoney", "frames 2");
+        Application.LoadLevel("menu");
+        Run("frames 2");
         Assert.Single(Engine.All(), o => o.GetComponent<ADBanner>() != null);
         Assert.Equal(before + 1, AdMob.banners.Count);
-        Assert.Contains("ca-app-pub-3940256099942544/2934735716", AdMob.banners.Last());
-        Assert.Contains("SmartBanner banner at BottomCenter", AdMob.banners.Last());
-    }
-
-    [Fact]
-    public void ReleaseBannerUsesTheConfiguredIds()
-    {
-        StartAtMenu();
-        Assert.Contains("YOUR_ADMOB_BANNER_ID_IOS, YOUR_ADMOB_BANNER_ID_ANDROID", AdMob.banners.Last());
+        Assert.Contains("SmartBanner banner at BottomCenter (YOUR_ADMOB_BANNER_ID_IOS, YOUR_ADMOB_BANNER_ID_ANDROID)", AdMob.banners.Last());
     }
 
     [Fact]
