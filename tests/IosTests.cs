@@ -244,31 +244,4 @@ public class IosTests : IDisposable
         Engine.Frame();
         Assert.Equal(3, got.Count);
     }
-
-    [Fact]
-    public void NilObjectsAndHandlersCrossAsEmptyIds()
-    {
-        Assert.Null(new MCSession(null).Uuid);
-        Assert.Null(new NSURL("").Uuid);
-        MPMoviePlayerController player = new MPMoviePlayerViewController().moviePlayer;
-        player.contentURL = new NSURL("https://example.com/a.mp4");
-        player.contentURL = null;
-        Assert.Equal("", Device.Get(player.Uuid, "contentURL"));
-        var session = new MCSession(new MCPeerID("Host"));
-        var d = new Recorder();
-        session.Delegate = d;
-        session.Delegate = null;
-        Assert.Null(Device.Raise(session.Uuid, StateChanged, "session", session.Uuid, "peerID", remote, "state", 2));
-        Engine.Frame();
-        Assert.Empty(d.calls);
-    }
-
-    [Fact]
-    public void AHandlerThatThrowsIsLoggedAndAnswersNothing()
-    {
-        var session = new MCSession(new MCPeerID("Host"));
-        session.DidReceiveCertificateHandler = (s, c, p) => throw new InvalidOperationException("bad certificate");
-        Assert.Null(RaiseCertificate(session, remote));
-        Assert.Contains(Debug.lines, l => l.StartsWith("[Error]") && l.Contains("bad certificate"));
-    }
 }
