@@ -1,5 +1,5 @@
 // The host's command loop over the engine stand-in: frames, clicks, presses, hits, messages,
-// keys, and a printout of the scene's texts, buttons, toggles and sliders.
+// keys, and a printout of the scene's texts, buttons, toggles, sliders and digits.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -8,12 +8,13 @@ using UnityEngine.UI;
 
 public class GameHost
 {
-    /// <summary>Starts the game: PlayerPrefs in that file, the scenes registered, scene 0 loaded.</summary>
-    public GameHost(string prefsPath)
+    /// <summary>Starts the game: PlayerPrefs in that file, the scenes registered (and the UI blocks' as 4 "blocks"), that scene loaded.</summary>
+    public GameHost(string prefsPath, int scene = 0)
     {
         PlayerPrefs.path = prefsPath;
         Scenes.Register();
-        Engine.LoadScene(0);
+        Engine.RegisterScene(4, "blocks", Scenes.BuildBlocks);
+        Engine.LoadScene(scene);
     }
 
     /// <summary>Runs one command; false on quit, or once the game has asked to quit. On quit the prefs are saved, as the engine does.</summary>
@@ -76,6 +77,8 @@ public class GameHost
             if (go.GetComponent<Button>() is Button button) state += " button" + (button.IsInteractable() ? "" : " (not interactable)");
             if (go.GetComponent<Toggle>() is Toggle toggle) state += " toggle=" + (toggle.isOn ? "on" : "off") + (toggle.IsInteractable() ? "" : " (not interactable)");
             if (go.GetComponent<Slider>() is Slider slider) state += " slider=" + slider.value.ToString("0.00");
+            if (go.GetComponent<NumbersCtrl>() is NumbersCtrl numbers) state += " digits=\"" + string.Concat(numbers.groupObj.transform.Cast<Transform>()
+                .Reverse().Select(t => t.GetComponent<Image>()).Where(i => i.color.a > 0).Select(i => i.sprite.name)) + "\"";
             if (state != "") Console.WriteLine("  " + go.name + ":" + state);
         }
     }

@@ -17,23 +17,6 @@ public class UiBlocksTests : GameTest
         return go;
     }
 
-    static GameObject Panel(string name, Transform parent, bool shown, params System.Type[] more)
-    {
-        GameObject go = Ui(name, parent, new[] { typeof(CanvasGroup) }.Concat(more).ToArray());
-        go.SetActive(shown);
-        return go;
-    }
-
-    /// <summary>A button whose onClick is wired in the scene to a ChangePanelMonoCtrl on it.</summary>
-    static GameObject PanelBtn(string name, Transform parent, ChangePanelCtrlValues values)
-    {
-        GameObject go = Btn(name, parent);
-        ChangePanelMonoCtrl ctrl = go.AddComponent<ChangePanelMonoCtrl>();
-        ctrl.values = values;
-        go.GetComponent<Button>().onClick.AddPersistentListener(ctrl.onBtn);
-        return go;
-    }
-
     static void Click(GameObject go) => go.GetComponent<Button>().Click();
 
     [Fact]
@@ -111,19 +94,6 @@ public class UiBlocksTests : GameTest
         Assert.False(a.activeSelf || b.activeSelf);
     }
 
-    /// <summary>The message box's parts under one box object, the OK button wired to its MsgBtnCtrl.</summary>
-    static (GameObject frame, GameObject title, GameObject icon, GameObject ok) MsgBoxParts(Transform canvas)
-    {
-        Transform box = Ui("MsgBox", canvas).transform;
-        GameObject frame = Ui("Frame", box, typeof(Image));
-        GameObject title = Ui("Title", box, typeof(Text));
-        GameObject icon = Ui("Icon", box, typeof(Image));
-        icon.GetComponent<Image>().sprite = new Sprite("icon", 40, 30);
-        GameObject ok = Btn("OkBtn", box);
-        ok.GetComponent<Button>().onClick.AddPersistentListener(ok.AddComponent<MsgBtnCtrl>().onBtn);
-        return (frame, title, icon, ok);
-    }
-
     static MsgBoxCtrlValues MsgValues(GameObject frame, GameObject title, GameObject icon, GameObject ok) => new MsgBoxCtrlValues
     {
         frames = new[] { new MsgFrame { create_unit_obj = frame, use_default = false, bg = new Sprite("frame_bg", 256, 64), bg_color = Color.black, rect = new Rect(10, 20, 0, 0) } },
@@ -137,12 +107,11 @@ public class UiBlocksTests : GameTest
     {
         new LangDic();
         GlobalValues.lang = LangDic.LANG_JP;
-        OkMsgScript.runs = 0;
         GameObject frame = null, title = null, icon = null, ok = null, info = null, ask = null;
         Engine.Build(() =>
         {
             Transform canvas = Ui("Canvas", null).transform;
-            (frame, title, icon, ok) = MsgBoxParts(canvas);
+            (frame, title, _, icon, ok) = MsgBoxParts(canvas);
             ask = Btn("BtnAsk", canvas);
             ask.AddComponent<BtnMsgCreateMsgCtrl>();
             info = Btn("BtnInfo", canvas);
@@ -162,7 +131,7 @@ public class UiBlocksTests : GameTest
         Assert.Equal(new Vector2(40, 30), icon.GetComponent<RectTransform>().sizeDelta);
         Assert.True(Logged("0 of image' create_unit_obj is null") && Logged("1 of btn's onBtn_script is null"));
         Click(ok);
-        Assert.Equal(1, OkMsgScript.runs);
+        Assert.Single(Debug.lines, l => l.Contains("OkBtn pressed"));
         text.text = "";
         ask.SendMessage("addListener", new UnityScript.Lang.Array(0, 0, 0, info.GetComponent<MsgBoxCtrlMono>().msg_values));
         Click(ask);
@@ -268,29 +237,32 @@ public class UiBlocksTests : GameTest
         Assert.False(content.GetChild(2).gameObject.activeSelf);
     }
 
+    /// <summary>How often HoldBtn logged its long press and its click.</summary>
+    static (int, int) Holds() => (Debug.lines.Count(l => l.EndsWith(": long press")), Debug.lines.Count(l => l.EndsWith(": click")));
+
     [Fact]
     public void LongPressFiresItsFunctionAndSwallowsTheClickWhileAShortPressClicks()
     {
         GameObject go = null;
         Engine.Build(() => go = Btn("BtnHold", Ui("Canvas", null).transform));
-        HoldBtn btn = go.AddComponent<HoldBtn>();
+        go.AddComponent<HoldBtn>();
         go.SendMessage("setAddLongPressFunc", true);
         go.SendMessage("sendSetLongPress");
         go.SendMessage("addListener", new UnityScript.Lang.Array());
         EventTrigger trigger = go.GetComponent<EventTrigger>();
         trigger.Raise(EventTriggerType.PointerDown);
         Engine.Frames(59);
-        Assert.Equal(0, btn.holds);
+        Assert.Equal((0, 0), Holds());
         Engine.Frames(2);
         trigger.Raise(EventTriggerType.PointerUp);
         Click(go);
-        Assert.Equal((1, 0), (btn.holds, btn.clicks));
+        Assert.Equal((1, 0), Holds());
         trigger.Raise(EventTriggerType.PointerDown);
         Engine.Frames(10);
         trigger.Raise(EventTriggerType.PointerUp);
         Click(go);
         Engine.Frames(60);
-        Assert.Equal((1, 1), (btn.holds, btn.clicks));
+        Assert.Equal((1, 1), Holds());
     }
 
     [Fact]
@@ -330,16 +302,6 @@ public class UiBlocksTests : GameTest
         Assert.True(new CustomSort("data_level", false).Compare(rows[0], rows[1]) < 0);
     }
 
-    static NumbersCtrl Digits(string name, Transform parent, int slots)
-    {
-        GameObject go = Ui(name, parent);
-        for (int i = 0; i < slots; i++) Ui(name + "_" + i, go.transform, typeof(Image));
-        NumbersCtrl numbers = go.AddComponent<NumbersCtrl>();
-        numbers.groupObj = go;
-        numbers.numbers = Enumerable.Range(0, 10).Select(n => new Sprite("n" + n)).ToArray();
-        return numbers;
-    }
-
     static string[] Shown(NumbersCtrl numbers) => numbers.groupObj.transform.Cast<Transform>()
         .Select(t => t.GetComponent<Image>()).Select(i => i.color.a == 0 ? "-" : i.sprite.name).ToArray();
 
@@ -355,11 +317,11 @@ public class UiBlocksTests : GameTest
             coins = Digits("Coins", canvas, 3);
             (coins.noNumberDisplayType, coins.isInit) = (2, false);
         });
-        Assert.Equal(new[] { "n5", "n0", "n3", "-" }, Shown(score));
+        Assert.Equal(new[] { "5", "0", "3", "-" }, Shown(score));
         score.setNumber(42);
-        Assert.Equal(new[] { "n2", "n4", "-", "-" }, Shown(score));
+        Assert.Equal(new[] { "2", "4", "-", "-" }, Shown(score));
         coins.setNumber(7, Color.black);
-        Assert.Equal(new[] { "n7", "n0", "n0" }, Shown(coins));
+        Assert.Equal(new[] { "7", "0", "0" }, Shown(coins));
         Assert.All(coins.groupObj.transform.Cast<Transform>(), t => Assert.Equal(Color.black, t.GetComponent<Image>().color));
     }
 
@@ -386,7 +348,7 @@ public class UiBlocksTests : GameTest
         data.setDisplayData(FindObjMethod_ENUM.FIND_TAG, "imageNumber_statusPanel_playerLv", 12);
         data.setDisplayData(FindObjMethod_ENUM.FIND_NAME, "text_title", "Status");
         Assert.Equal(("Bob", "event_01", "Status"), (name.GetComponent<Text>().text, icon.GetComponent<Image>().sprite.name, title.GetComponent<Text>().text));
-        Assert.Equal(new[] { "n2", "n1" }, Shown(level));
+        Assert.Equal(new[] { "2", "1" }, Shown(level));
         Assert.False(Logged("can't find"));
         data.setDisplayData(FindObjMethod_ENUM.FIND_TAG, "text_statusPanel_playerApNow", "5");
         data.setDisplayData(FindObjMethod_ENUM.FIND_NAME, "text_missing", "5");
@@ -429,27 +391,4 @@ public class DataPanel : GetDataToSetCtrl, IDisplayDatas
     public string[] got;
     public void updateNewDatas(string[] update_arr) => got = update_arr;
     public void setAllDatas() { }
-}
-
-public class RowList : CreateListParent
-{
-    public List<Hashtable> rows;
-    public override void Start()
-    {
-        server_datas_pool[server_datas_pool_key] = rows;
-        setAllDatas();
-    }
-}
-
-public class OkMsgScript : MsgSendBtnCtrlParent
-{
-    public static int runs;
-    public override void onBtn() => runs++;
-}
-
-public class HoldBtn : BtnCtrlParent
-{
-    public int holds, clicks;
-    public override void onBtn() => clicks++;
-    public override void longPressFunc() => holds++;
 }
