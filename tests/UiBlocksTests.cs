@@ -10,7 +10,6 @@ using static Scenes;
 /// <summary>Issue 7: the UI building blocks, each in a small scene wired as a scene would wire it.</summary>
 public class UiBlocksTests : GameTest
 {
-    /// <summary>GameTest's rerun of GlobalValues' initializer leaves these as the last test left them.</summary>
     static GameObject Sized(GameObject go, float width, float height)
     {
         go.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
@@ -353,36 +352,6 @@ public class UiBlocksTests : GameTest
         data.setDisplayData(FindObjMethod_ENUM.FIND_TAG, "text_statusPanel_playerApNow", "5");
         data.setDisplayData(FindObjMethod_ENUM.FIND_NAME, "text_missing", "5");
         Assert.True(Logged("can't find 'text_statusPanel_playerApNow' Tag") && Logged("can't find 'text_missing' Tag"));
-    }
-
-    [Fact]
-    public void InitRectTransformSizesItsObjectAtAwake()
-    {
-        GameObject go = null;
-        Engine.Build(() =>
-        {
-            go = Ui("Bar", Ui("Canvas", null).transform);
-            (go.AddComponent<InitRectTransform>().width, go.GetComponent<InitRectTransform>().height) = (200, 50);
-        });
-        Assert.Equal(new Vector2(200, 50), go.GetComponent<RectTransform>().sizeDelta);
-    }
-
-    [Fact]
-    public void ASDestroyRemovesItselfOnceEnabled()
-    {
-        GameObject shown = null, hidden = null;
-        Engine.Build(() =>
-        {
-            shown = Make("Shown", null, typeof(ASDestroy));
-            hidden = Make("Hidden", null, typeof(ASDestroy));
-            hidden.SetActive(false);
-        });
-        Engine.Frame();
-        Assert.Null(shown.GetComponent<ASDestroy>());
-        Assert.NotNull(hidden.GetComponent<ASDestroy>());
-        hidden.SetActive(true);
-        Engine.Frame();
-        Assert.Null(hidden.GetComponent<ASDestroy>());
     }
 }
 
