@@ -8,12 +8,11 @@ using UnityEngine.UI;
 
 public class GameHost
 {
-    /// <summary>Starts the game: PlayerPrefs in that file, the scenes registered (and the UI blocks' as 4 "blocks"), that scene loaded.</summary>
+    /// <summary>Starts the game: PlayerPrefs in that file, the scenes registered, that scene (0 unless given) loaded.</summary>
     public GameHost(string prefsPath, int scene = 0)
     {
         PlayerPrefs.path = prefsPath;
         Scenes.Register();
-        Engine.RegisterScene(4, "blocks", Scenes.BuildBlocks);
         Engine.LoadScene(scene);
     }
 

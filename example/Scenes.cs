@@ -22,6 +22,7 @@ public static partial class Scenes
         Engine.RegisterScene(1, "menu", BuildMenu);
         Engine.RegisterScene(2, "main", BuildMain);
         Engine.RegisterScene(3, "tutorial", BuildTutorial);
+        Engine.RegisterScene(4, "blocks", BuildBlocks);
     }
 
     public static GameObject Make(string name, Transform parent = null, params Type[] components)
