@@ -7,10 +7,9 @@ using UnityEngine;
 
 public enum LeanTweenType
 {
-    notUsed, linear, easeOutQuad, easeInQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic,
-    easeInQuart, easeOutQuart, easeInOutQuart, easeInQuint, easeOutQuint, easeInOutQuint,
-    easeInSine, easeOutSine, easeInOutSine, easeInExpo, easeOutExpo, easeInOutExpo,
-    easeInCirc, easeOutCirc, easeInOutCirc
+    notUsed, linear,
+    /// <summary>Number 4, as the scripts' animeType fields hold it.</summary>
+    easeInOutQuad = 4
 }
 
 public class LTDescr
@@ -24,22 +23,8 @@ public class LTDescr
     public LTDescr setEase(LeanTweenType type) { ease = type; return this; }
     public LTDescr setOnComplete(Action action) { onComplete = action; return this; }
 
-    internal float Eased(float t)
-    {
-        switch (ease)
-        {
-            case LeanTweenType.easeOutQuad: return 1 - (1 - t) * (1 - t);
-            case LeanTweenType.easeInQuad: return t * t;
-            case LeanTweenType.easeInOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-            case LeanTweenType.easeInCubic: return t * t * t;
-            case LeanTweenType.easeOutCubic: return 1 - (1 - t) * (1 - t) * (1 - t);
-            case LeanTweenType.easeInOutCubic: return t < 0.5f ? 4 * t * t * t : 1 - 4 * (1 - t) * (1 - t) * (1 - t);
-            case LeanTweenType.easeInSine: return 1 - (float)Math.Cos(t * Math.PI / 2);
-            case LeanTweenType.easeOutSine: return (float)Math.Sin(t * Math.PI / 2);
-            case LeanTweenType.easeInOutSine: return (float)(1 - Math.Cos(t * Math.PI)) / 2;
-            default: return t;
-        }
-    }
+    internal float Eased(float t) =>
+        ease == LeanTweenType.easeInOutQuad ? (t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t)) : t;
 }
 
 public static class LeanTween

@@ -37,8 +37,6 @@ namespace GooglePlayGames
             callback(authenticated);
         }
 
-        public void ShowLeaderboardUI() { foreach (string board in boards.Keys) ShowLeaderboardUI(board); }
-
         public void ShowLeaderboardUI(string board) =>
             Console.WriteLine("[Leaderboard " + board + "] " + (boards.TryGetValue(board, out long best) ? "best " + best : "no score"));
     }

@@ -7,6 +7,6 @@ namespace UnityScript.Lang
     public class Array : CollectionBase
     {
         public Array(params object[] items) { foreach (object item in items) List.Add(item); }
-        public object this[int index] { get => List[index]; set => List[index] = value; }
+        public object this[int index] => List[index];
     }
 }

@@ -31,7 +31,6 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() => Play(true);
         public void Play(bool withChildren) { isPlaying = true; played = 0; }
-        public void Stop() => Stop(true);
         public void Stop(bool withChildren) => isPlaying = false;
 
         void OnEnable() { if (playOnAwake) Play(); }

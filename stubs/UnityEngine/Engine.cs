@@ -294,12 +294,12 @@ namespace UnityEngine
             return copy;
         }
 
-        /// <summary>Copies what the engine serializes: public fields and [SerializeField] ones, with references into the clone remapped.</summary>
+        /// <summary>Copies what the engine serializes: public fields, with references into the clone remapped.</summary>
         static void CopyFields(object from, object to, Type type, Dictionary<Object, Object> map)
         {
             for (Type t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly && Serialized(f.FieldType))
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                    if (!f.IsNotSerialized && !f.IsInitOnly && Serialized(f.FieldType))
                         f.SetValue(to, CloneValue(f.GetValue(from) ?? Blank(f.FieldType), map));
         }
 

@@ -44,8 +44,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        /// <summary>Set by the host per frame; 1/60 s by default.</summary>
-        public static float deltaTime { get; set; } = 1f / 60f;
+        /// <summary>Every frame is 1/60 s.</summary>
+        public static float deltaTime => 1f / 60f;
         public static float time { get; internal set; }
     }
 
@@ -74,7 +74,6 @@ namespace UnityEngine
         /// <summary>The file the values are kept in; setting it reads what the file holds.</summary>
         public static string path
         {
-            get => file;
             set
             {
                 file = value;
@@ -124,7 +123,6 @@ namespace UnityEngine
         public static ISocialPlatform Active { get => active ??= new LocalPlatform(); set => active = value; }
         public static ILocalUser localUser => Active.localUser;
         public static void ReportScore(long score, string board, Action<bool> callback) => Active.ReportScore(score, board, callback);
-        public static void ShowLeaderboardUI() => Active.ShowLeaderboardUI();
 
         class LocalPlatform : ISocialPlatform, ILocalUser
         {
@@ -132,7 +130,6 @@ namespace UnityEngine
             public bool authenticated => false;
             public void Authenticate(Action<bool> callback) => callback(false);
             public void ReportScore(long score, string board, Action<bool> callback) => callback(false);
-            public void ShowLeaderboardUI() { }
         }
     }
 }
@@ -149,6 +146,5 @@ namespace UnityEngine.SocialPlatforms
     {
         ILocalUser localUser { get; }
         void ReportScore(long score, string board, Action<bool> callback);
-        void ShowLeaderboardUI();
     }
 }

@@ -51,11 +51,6 @@ namespace UnityEngine.Events
     {
         public void AddPersistentListener(UnityAction<T0> call) => persistent.Add((call, UnityEventCallState.RuntimeOnly));
         public void AddListener(UnityAction<T0> call) => runtime.Add(call);
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            int i = runtime.FindIndex(d => d.Equals(call));
-            if (i >= 0) runtime.RemoveAt(i);
-        }
         public void Invoke(T0 arg0) => InvokeAll(d => ((UnityAction<T0>)d)(arg0));
     }
 }
@@ -80,7 +75,6 @@ namespace UnityEngine.EventSystems
         }
 
         public List<Entry> delegates;
-        public List<Entry> triggers { get => delegates ??= new List<Entry>(); set => delegates = value; }
 
         /// <summary>The event system's part: a pointer event reaches every entry of its kind.</summary>
         public void Raise(EventTriggerType type)
@@ -96,7 +90,6 @@ namespace UnityEngine.UI
     public class Graphic : EventSystems.UIBehaviour
     {
         public Color color = Color.white;
-        public RectTransform rectTransform => transform as RectTransform;
     }
 
     public class Image : Graphic
@@ -179,16 +172,11 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(v);
             }
         }
-        public float normalizedValue
-        {
-            get => maxValue == minValue ? 0 : (current - minValue) / (maxValue - minValue);
-            set => this.value = minValue + Mathf.Clamp01(value) * (maxValue - minValue);
-        }
+        public float normalizedValue { set => this.value = minValue + Mathf.Clamp01(value) * (maxValue - minValue); }
     }
 
     public class ScrollRect : EventSystems.UIBehaviour
     {
-        public RectTransform content;
         public bool horizontal = true, vertical = true;
     }
 }
