@@ -262,6 +262,15 @@ public class UiBlocksTests : GameTest
         Click(go);
         Engine.Frames(60);
         Assert.Equal((1, 1), Holds());
+        trigger.Raise(EventTriggerType.PointerDown);
+        trigger.Raise(EventTriggerType.PointerUp);
+        Click(go);
+        Engine.Frames(30);
+        trigger.Raise(EventTriggerType.PointerDown);
+        Engine.Frames(40);
+        Assert.Equal((1, 2), Holds());
+        Engine.Frames(21);
+        Assert.Equal((2, 2), Holds());
     }
 
     [Fact]
@@ -284,6 +293,12 @@ public class UiBlocksTests : GameTest
         trigger.Raise(EventTriggerType.PointerUp);
         Click(go);
         Assert.Equal((1, 1), (holds, clicks));
+        Engine.Frames(30);
+        trigger.Raise(EventTriggerType.PointerDown);
+        Engine.Frames(40);
+        Assert.Equal(1, holds);
+        Engine.Frames(21);
+        Assert.Equal(2, holds);
     }
 
     [Fact]

@@ -60,6 +60,7 @@ public class BtnLongPressMonoParent : MyMonoBehaviour {
         for (; i < btn_obj.GetComponent<Button>().onClick.GetPersistentEventCount(); i++) {
             btn_obj.GetComponent<Button>().onClick.SetPersistentListenerState(i, UnityEventCallState.RuntimeOnly);
         }
+        StopCoroutine("pressJudge");
         StartCoroutine("pressJudge", GlobalValues.LONG_PRESSED_SECOND);
     }
     

@@ -56,6 +56,7 @@ public class LongPressCtrl : MonoBehaviour {
             btn_obj.GetComponent<Button>().onClick.SetPersistentListenerState(i, UnityEventCallState.RuntimeOnly);
         }
         // Runs on this component; the mono passed to init is stored but not used here.
+        StopCoroutine("pressJudge");
         StartCoroutine("pressJudge", GlobalValues.LONG_PRESSED_SECOND);
     }
     
@@ -78,7 +79,7 @@ public class LongPressCtrl : MonoBehaviour {
     }
     
     /// <summary>
-    /// Unlike the parent class, it does not stop earlier pressJudge coroutines.
+    /// Unlike the parent class, it does not stop pressJudge here; pointerDown stops an earlier one.
     /// </summary>
     public virtual void afterPressJudge(float second, UnityAction long_press_func) {
         if (!is_pointer_up) {
