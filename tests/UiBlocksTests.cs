@@ -236,6 +236,49 @@ public class UiBlocksTests : GameTest
         Assert.False(content.GetChild(2).gameObject.activeSelf);
     }
 
+    /// <summary>A RowList grid of that many named rows, its content 640 by 300, its units 100 square.</summary>
+    static RowList GridRows(string name, Transform parent, int perRow, int pageRows, int count)
+    {
+        GameObject unit = Engine.Prefab(name + "Unit");
+        unit.AddComponent<RectTransform>();
+        Label("text_name", unit.transform);
+        RowList list = Make(name).AddComponent<RowList>();
+        (list.create_unit, list.list_group_obj, list.unit_type) = (Sized(unit, 100, 100), Sized(Ui(name + "Content", parent), 640, 300), CreateListParent.UnitType.Image);
+        (list.list_type, list.one_row_nums, list.one_page_rows) = (CreateListParent.ListType.Grid, perRow, pageRows);
+        list.rows = Enumerable.Range(0, count).Select(i => new Hashtable { ["text_name"] = "r" + i }).ToList();
+        return list;
+    }
+
+    [Fact]
+    public void CreateListGridPlacesUnitsInTheirPageAndRowAndScrollsOnceItGrows()
+    {
+        RowList paged = null, cols = null, flow = null;
+        GameObject scroll = null;
+        Engine.Build(() =>
+        {
+            Transform canvas = Ui("Canvas", null).transform;
+            scroll = Sized(Ui("Scroll", canvas, typeof(ScrollRect)), 640, 400);
+            paged = GridRows("Paged", canvas, 2, 2, 5);
+            cols = GridRows("Cols", canvas, 0, 2, 3);
+            flow = GridRows("Flow", scroll.transform, 0, 0, 7);
+            (flow.scroll_rect_obj, flow.scroll_rect_vertical) = (scroll, true);
+        });
+        Engine.Frame();
+        Transform pages = paged.list_group_obj.transform;
+        Assert.Equal(new Vector3(0, -150, 0), pages.GetChild(1).GetChild(0).localPosition);
+        Assert.False(Logged("Exception"));
+        Assert.False(scroll.GetComponent<ScrollRect>().vertical);
+        foreach (RowList list in new[] { paged, cols, flow })
+        {
+            list.rows.AddRange(Enumerable.Range(0, list == flow ? 6 : 1).Select(i => new Hashtable { ["text_name"] = "more" }));
+            list.setAllDatas();
+        }
+        Assert.Equal((2, 2), (pages.childCount, pages.GetChild(1).childCount));
+        Assert.Equal(new Vector3(100, -150, 0), pages.GetChild(1).GetChild(1).localPosition);
+        Assert.Equal(new Vector3(100, -250, 0), cols.list_group_obj.transform.GetChild(3).localPosition);
+        Assert.True(scroll.GetComponent<ScrollRect>().vertical);
+    }
+
     /// <summary>How often HoldBtn logged its long press and its click.</summary>
     static (int, int) Holds() => (Debug.lines.Count(l => l.EndsWith(": long press")), Debug.lines.Count(l => l.EndsWith(": click")));
 

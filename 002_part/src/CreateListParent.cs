@@ -205,9 +205,9 @@ public class CreateListParent : GetDataToSetCtrl
 		
 		list_data_count = unit_lists_data.Count;	
 	
-		// total group child count
-		int child_count = list_group_obj.transform.childCount;
-		// Negative or zero means enough children already exist, so the extra ones are hidden
+		// units already made (a paged grid's group holds its page objects, not the units)
+		int child_count = units.Count;
+		// Negative or zero means enough units already exist, so the extra ones are hidden
 		// rather than destroyed.
 		int create_unit_nums = list_data_count - child_count;
 		
@@ -265,8 +265,10 @@ public class CreateListParent : GetDataToSetCtrl
 			list_width_tmp = (int)(Mathf.Abs(init_pos.x) + (grid_distance_x + unit_width) * (one_row_nums) + delta_scroll_rect_width);
 			if(one_page_rows == 0){
 				// Row count is rounded up, e.g. 7 items at 3 per row give 3 rows.
-				int last_grid_group_obj_rows = list_data_count / one_row_nums;
-				if(list_data_count % one_row_nums != 0)
+				// With neither count set, the row takes as many units as createUnits puts in it.
+				int grid_row_nums = one_row_nums != 0 ? one_row_nums : Mathf.FloorToInt(getListWidth() / unit_width);
+				int last_grid_group_obj_rows = list_data_count / grid_row_nums;
+				if(list_data_count % grid_row_nums != 0)
 				        last_grid_group_obj_rows++;
 				
 				list_height_tmp = (int)(Mathf.Abs(init_pos.y)+(grid_distance_y+unit_height)*last_grid_group_obj_rows + delta_scroll_rect_height);
@@ -285,15 +287,16 @@ public class CreateListParent : GetDataToSetCtrl
 			int scroll_rect_width = (int)(scroll_rect_rt.rect.width);
 			int scroll_rect_height = (int)(scroll_rect_rt.rect.height);
 		
-			// Scrolling on an axis is turned off when the content fits, and is never turned back
-			// on here, so once cleared it stays off for later calls.
+			// Scrolling on an axis is turned off when the content fits; the inspector values stay,
+			// so a later call with more content scrolls again.
+			bool is_vertical = scroll_rect_vertical, is_horizontal = scroll_rect_horizontal;
 			if(list_height_tmp <= scroll_rect_height)
-				scroll_rect_vertical = false;
+				is_vertical = false;
 			if(list_width_tmp <= scroll_rect_width)
-				scroll_rect_horizontal = false;
+				is_horizontal = false;
 				        
-			scroll_rect_obj.GetComponent<ScrollRect>().horizontal = scroll_rect_horizontal;
-			scroll_rect_obj.GetComponent<ScrollRect>().vertical = scroll_rect_vertical;					
+			scroll_rect_obj.GetComponent<ScrollRect>().horizontal = is_horizontal;
+			scroll_rect_obj.GetComponent<ScrollRect>().vertical = is_vertical;					
 		}		
 	}
 	
@@ -351,8 +354,8 @@ public class CreateListParent : GetDataToSetCtrl
 				else if(one_row_nums == 0 && one_page_rows != 0){ // need to divide into page
 					// Integer division happens before rounding, so the remainder test below
 					// supplies the extra row.
-					grid_row_nums = Mathf.RoundToInt(create_unit_nums / one_page_rows);
-					float grid_page_remainder = create_unit_nums % one_page_rows;
+					grid_row_nums = Mathf.RoundToInt(list_data_count / one_page_rows);
+					float grid_page_remainder = list_data_count % one_page_rows;
 					if(grid_page_remainder != 0)
 						grid_row_nums++;
 				}
@@ -362,8 +365,10 @@ public class CreateListParent : GetDataToSetCtrl
 					grid_row_nums = Mathf.FloorToInt(getListWidth() / unit_width);
 				}
 				
-				int grid_group_obj_remainder = add_index % grid_row_nums;
-				int grid_group_obj_index = Mathf.FloorToInt(add_index / grid_row_nums); // 找出屬於那一個
+				// A paged unit is placed within its page, by its index on that page.
+				int page_index = (one_row_nums != 0 && one_page_rows != 0) ? add_index % (grid_row_nums * grid_page_rows) : add_index;
+				int grid_group_obj_remainder = page_index % grid_row_nums;
+				int grid_group_obj_index = Mathf.FloorToInt(page_index / grid_row_nums); // 找出屬於那一個
 				// grid_group_obj_remainder by init_pos.x  + margin_each_unit * grid_group_obj_remainder + unit_width * grid_group_obj_remainder 
 				// grid_group_obj_index by init_pos.y - margin_each_unit * grid_group_obj_index  - unit_height * grid_group_obj_index
 				Transform unit_tr = unit.transform;
