@@ -166,7 +166,7 @@ public class UiBlocksTests : GameTest
     [Fact]
     public void OnlyCreateListLaysOutInlineAndGridListsAndHidesExtras()
     {
-        OnlyCreateListParent line = null, grid = null;
+        OnlyCreateListParent line = null, grid = null, flow = null, cols = null;
         GameObject scroll = null;
         Engine.Build(() =>
         {
@@ -175,6 +175,10 @@ public class UiBlocksTests : GameTest
             line = OnlyList("Line", canvas, 5, scroll);
             grid = OnlyList("Grid", canvas, 7, null);
             (grid.list_type, grid.one_row_nums, grid.one_page_rows, grid.grid_distance_x, grid.grid_distance_y) = (OnlyCreateListParent.ListType.Grid, 3, 2, 10, 10);
+            flow = OnlyList("Flow", canvas, 7, Sized(Ui("FlowScroll", canvas, typeof(ScrollRect)), 640, 400));
+            flow.list_type = OnlyCreateListParent.ListType.Grid;
+            cols = OnlyList("Cols", canvas, 3, null);
+            (cols.list_type, cols.one_page_rows) = (OnlyCreateListParent.ListType.Grid, 2);
         });
         Transform content = line.list_group_obj.transform;
         Assert.Equal(5, content.childCount);
@@ -187,10 +191,26 @@ public class UiBlocksTests : GameTest
         Assert.Equal(2, pages.childCount);
         Assert.Equal((6, true, 1, false), (pages.GetChild(0).childCount, pages.GetChild(0).gameObject.activeSelf, pages.GetChild(1).childCount, pages.GetChild(1).gameObject.activeSelf));
         Assert.Equal(new Vector3(110, -60 - 110, 0), pages.GetChild(0).GetChild(4).localPosition);
+        Assert.Equal(new Vector3(0, -60, 0), pages.GetChild(1).GetChild(0).localPosition);
+        Assert.Equal(60 + 2 * 100, flow.list_group_obj.GetComponent<RectTransform>().sizeDelta.y);
+        Assert.Equal(new Vector3(0, -160, 0), flow.list_group_obj.transform.GetChild(6).localPosition);
         line.list_data_count = 2;
         line.createUnitList(line.list_direct, line.delta_dis, 120, line.init_pos, 640, 300, line.create_unit, line.list_group_obj);
         Assert.Equal(new[] { true, true, false, false, false }, content.Cast<Transform>().Select(t => t.gameObject.activeSelf));
         Assert.Equal(new Vector2(100, 280), content.GetComponent<RectTransform>().sizeDelta);
+        Assert.False(rect.vertical);
+        foreach (OnlyCreateListParent list in new[] { grid, cols })
+        {
+            list.list_data_count++;
+            list.createUnitList(list.list_direct, list.delta_dis, 120, list.init_pos, 640, 300, list.create_unit, list.list_group_obj);
+        }
+        line.list_data_count = 4;
+        line.createUnitList(line.list_direct, line.delta_dis, 120, line.init_pos, 640, 300, line.create_unit, line.list_group_obj);
+        Assert.Equal(new[] { true, true, true, true, false }, content.Cast<Transform>().Select(t => t.gameObject.activeSelf));
+        Assert.True(rect.vertical);
+        Assert.Equal((2, 2), (pages.childCount, pages.GetChild(1).childCount));
+        Assert.Equal(new Vector3(110, -60, 0), pages.GetChild(1).GetChild(1).localPosition);
+        Assert.Equal(new Vector3(100, -160, 0), cols.list_group_obj.transform.GetChild(3).localPosition);
     }
 
     static Hashtable Row(string name, bool star, Sprite icon, string level) => new Hashtable

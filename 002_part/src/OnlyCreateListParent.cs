@@ -187,10 +187,10 @@ public class OnlyCreateListParent : MyMonoBehaviour {
 		// 리스트를 생성한다.
 
 		// 리스트가 다시 생성될 때 amount 를 비교한다. 이전 amount 보다 넘어서면 생성 similar_list_number 리스트 수 비교
-		int list_group_child_count = list_group_obj.transform.childCount;
+		// Units made so far; a paged grid's group holds its page objects, not the units.
+		int list_group_child_count = units.Count;
 		
-		// Zero or negative means enough children already exist; reuse relies on units and the
-		// group's children staying in the same order.
+		// Zero or negative means enough units already exist.
 		int create_unit_count = list_data_count - list_group_child_count;
 		// 현재 생성된 유닛 수가 적으면
 
@@ -206,6 +206,9 @@ public class OnlyCreateListParent : MyMonoBehaviour {
 			// Extra clones are hidden rather than destroyed so a later call can reuse them.
 			for(int i= list_data_count ; i < list_group_child_count ; i++){units[i].SetActive(false);
 			}
+		}
+		// Units hidden by an earlier, shorter call are shown again.
+		for(int i=0 ; i < list_data_count ; i++){units[i].SetActive(true);
 		}
 
 		// 페이지 구성의 유닛리스트일 경우
@@ -248,10 +251,12 @@ public class OnlyCreateListParent : MyMonoBehaviour {
 				// 행의 설정이 0일경우(행 제한이 없을 경우) : 컨텐츠의 높이를 자동 계산해서 넣어준다.
 			if(one_page_rows == 0){ 
 				//      					  총 유닛*수 		  /  한 줄당 있을 수 있는   유닛개수     	  + 만약에 나머지가 생기면 +							
-				int total_one_column = list_data_count / one_row_nums;
+				// With no column count, a row holds as many units as fit across the list width, as in createUnits.
+				int row_unit_count = one_row_nums != 0 ? one_row_nums : Mathf.FloorToInt(getListWidth() / unit_width);
+				int total_one_column = list_data_count / row_unit_count;
 				// Rounds up so a partly filled last row still gets space: seven units at three per
 				// row need three rows.
-				if(list_data_count % one_row_nums != 0) total_one_column += 1;
+				if(list_data_count % row_unit_count != 0) total_one_column += 1;
 				// 컨텐츠 세로
 				contents_obj_height = (int)(Mathf.Abs(init_pos.y) +  (grid_distance_y + unit_height) * total_one_column + delta_scroll_rect_height);
 					
@@ -277,14 +282,14 @@ public class OnlyCreateListParent : MyMonoBehaviour {
 			int scroll_rect_obj_height = (int)scroll_rect_obj_rT.rect.height;
 
 			// 리스트 컨텐츠 창이 리스트 창보다 작거나 같으면 스크롤 뷰를 막는다
-			if(contents_obj_height <= scroll_rect_obj_height) scroll_rect_vertical = false;
-			// These overwrite the inspector booleans, so a later rebuild with more data still
-			// keeps that axis disabled.
-			if(contents_obj_width <= scroll_rect_obj_width) scroll_rect_horizontal = false;
+			bool is_vertical = scroll_rect_vertical, is_horizontal = scroll_rect_horizontal;
+			if(contents_obj_height <= scroll_rect_obj_height) is_vertical = false;
+			// The inspector booleans stay as set, so a later rebuild with more data scrolls again.
+			if(contents_obj_width <= scroll_rect_obj_width) is_horizontal = false;
 
 			// Axes the inspector left switched off stay off even when the content overflows.
-			scroll_rect_obj.GetComponent<ScrollRect>().horizontal = scroll_rect_horizontal;
-			scroll_rect_obj.GetComponent<ScrollRect>().vertical = scroll_rect_vertical;		
+			scroll_rect_obj.GetComponent<ScrollRect>().horizontal = is_horizontal;
+			scroll_rect_obj.GetComponent<ScrollRect>().vertical = is_vertical;		
 		}
 	}
 
@@ -347,10 +352,10 @@ public class OnlyCreateListParent : MyMonoBehaviour {
 					dark_side_magic = Mathf.FloorToInt(getListWidth() / unit_width);
 				}else if(one_row_nums == 0 && one_page_rows != 0){
 					// 마지막 페이지 행 갯수
-					dark_side_magic = Mathf.RoundToInt(create_unit_nums / one_page_rows);
+					dark_side_magic = Mathf.RoundToInt(list_data_count / one_page_rows);
 
 					// 마지막 페이지 행 잔여갯수 확인 -> 해당 결과에 따라 마지막 페이지 행 갯수 보정
-					float last_page_dark_side_count = create_unit_nums % one_page_rows;
+					float last_page_dark_side_count = list_data_count % one_page_rows;
 					if(last_page_dark_side_count != 0){
 						dark_side_magic = dark_side_magic + 1;
 					}
@@ -358,9 +363,11 @@ public class OnlyCreateListParent : MyMonoBehaviour {
 
 				// 해당 유닛의 행,열 구하기 
 				// 한 행의 증가 갯수로 나누어 몫을 구하면 현재 인덱스의 행 위치가 나온다.. 한계점 도달시 나머지로 계산(최대 리스트 갯수를 넘어가거나 같은 시점에서), r
-				int dark_side_each = add_index % dark_side_magic;
+				// A paged unit is placed within its page, by its index on that page.
+				int page_index = (one_row_nums != 0 && one_page_rows != 0) ? add_index % (one_row_nums * one_page_rows) : add_index;
+				int dark_side_each = page_index % dark_side_magic;
 				// 한열 시작후 어떻게 몇번만에 나눠졋는지 알아보는 몫   ex) 2 - > 3 - >4 ..(계속 증가) 인덱스 4에 의해서 
-				int dark_side_each_nums = Mathf.FloorToInt(add_index / dark_side_magic);
+				int dark_side_each_nums = Mathf.FloorToInt(page_index / dark_side_magic);
 
 				// 각 생성된 아이템 위치 배정
 				create_obj_child.transform.localPosition = new Vector3(init_pos.x + (grid_distance_x*dark_side_each) + (unit_width*dark_side_each),init_pos.y - (grid_distance_y*dark_side_each_nums) - (unit_height*dark_side_each_nums),0f);
