@@ -116,6 +116,18 @@ public class HitsTests : RunTest
         Assert.Equal("Afro_3", Afro);
         Assert.Null(Engine.Find("NoDieTimeSlider"));
         Assert.True(Find("GoldAfroTimeSlider").activeSelf);
+        Run("frames 800", "hit Food_4", "frames 600");
+        Assert.True(GlobalValues.isGoldAfro);
+    }
+
+    [Fact]
+    public void APowerUpEndsTheGhostFramesAndTheNextOnesKeepTheirTime()
+    {
+        StartAtRun(6);
+        Run("hit Solid_0", "frames 60", "hit Food_4", "frames 1");
+        Assert.Equal((false, 1f), (GlobalValues.isGhost, BodyAlpha));
+        Run("frames 680");
+        Assert.Equal((false, 1f), (GlobalValues.isGhost, BodyAlpha));
     }
 
     [Fact]

@@ -6,7 +6,7 @@ public class GoldAfroTimeSlider : TimeSlider {
 	private bool notChange;
 
 	/// <summary>
-	/// Timer length is read once at Awake.
+	/// Timer length is read at Awake and again by each plain gold start.
 	/// </summary>
 	public override void Awake(){
 		 timeMax = GlobalValues.nowGoldAfroTimeMax;
@@ -28,6 +28,7 @@ public class GoldAfroTimeSlider : TimeSlider {
 		// instead runs for the invincibility duration.
 		if(!GlobalValues.isEatNoDieFood){
 		
+			timeMax = GlobalValues.nowGoldAfroTimeMax;
 			base.startCount();
 			
 			GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_SND_INDEX3,GlobalValues.AUDIO_SND_AFRO,false);

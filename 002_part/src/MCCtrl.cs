@@ -64,6 +64,9 @@ public class MCCtrl : MyMonoBehaviour {
 				GlobalValues.isGhost = false;
 			}
 		}
+		else
+			// A power-up can end the ghost frames early; the next ones get their whole time.
+			ghostTimeCount = GlobalValues.GHOST_TIME;
 		
 	}
 	
