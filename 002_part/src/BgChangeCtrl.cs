@@ -130,6 +130,8 @@ public class BgChangeCtrl : MyMonoBehaviour {
 								}
 
 								tmpChild.SetParent(tagetObjPoolTra,false);
+								// The next child has moved into index j.
+								j--;
 							}
 							else
 								Debug.LogError("GlobalValues.sceneObjArr's childCount must has more than "+(tmpNum+1));

@@ -152,9 +152,8 @@ public class ChangePanelCtrl
             }
 
             
-            // want_data must be at least as long as panel_act; checkState only logs a length
-            // mismatch.
-            if (values.want_data[i]) //是否需要塞資料給panel
+            // A panel past the end of want_data gets no data; checkState logs a length mismatch.
+            if (i < values.want_data.Count && values.want_data[i]) //是否需要塞資料給panel
             {
                 string[] arr ={this.values.want_data_kind};
                 values.panel_act[i].SendMessage("updateNewDatas", arr, SendMessageOptions.DontRequireReceiver);

@@ -193,9 +193,9 @@ public class MCCollision : MyMonoBehaviour {
 					}
 
 					if(tmpV.x <= 0)
-						targetPos = new Vector3(tmpColV.x + tmpOffest,tmpColV.y,tmpColV.z);
-					else
 						targetPos = new Vector3(tmpColV.x - tmpOffest,tmpColV.y,tmpColV.z);
+					else
+						targetPos = new Vector3(tmpColV.x + tmpOffest,tmpColV.y,tmpColV.z);
 				}
 
 				var tmpObj = Instantiate(collisionObj) as GameObject;

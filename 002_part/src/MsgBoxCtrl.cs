@@ -93,6 +93,8 @@ public class MsgBoxCtrl
                     text.lineSpacing = msg_arr[msg_index].line_spacing;
                     text.supportRichText = msg_arr[msg_index].rich_text;
                     text.alignment = msg_arr[msg_index].alignment;
+                    text.horizontalOverflow = msg_arr[msg_index].horizontal_overflow;
+                    text.verticalOverflow = msg_arr[msg_index].vertical_overflow;
                     // The min and max sizes below only take effect when best fit is on.
                     text.resizeTextForBestFit = msg_arr[msg_index].best_fit;
                     text.resizeTextMinSize = msg_arr[msg_index].min_size;

@@ -19,8 +19,8 @@ public class UnityAdsForNextLevel : MyMonoBehaviour {
     }
     
     /// <summary>
-    /// Shows the ad once, when ready; until then counts down AD_LOADING_TIME and gives up when it
-    /// reaches zero.
+    /// Shows the ad once, when ready; until then counts down AD_LOADING_TIME and gives up for good
+    /// when it reaches zero.
     /// </summary>
     public virtual void Update() {
         if (Advertisement.isReady(null) && !IsAds) {
@@ -45,6 +45,7 @@ public class UnityAdsForNextLevel : MyMonoBehaviour {
             GlobalValues.loadingPanel.SetActive(true);
             if (!(time > 0)) {
                 GlobalValues.loadingPanel.SetActive(false);
+                IsAds = true;
                 afterAdAppear();
             }
             LogMsg = "Loading...";

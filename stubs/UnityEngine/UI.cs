@@ -106,6 +106,8 @@ namespace UnityEngine.UI
         public bool supportRichText = true, resizeTextForBestFit;
         public int resizeTextMinSize = 10, resizeTextMaxSize = 40;
         public TextAnchor alignment;
+        public HorizontalWrapMode horizontalOverflow;
+        public VerticalWrapMode verticalOverflow;
     }
 
     public class Selectable : EventSystems.UIBehaviour
