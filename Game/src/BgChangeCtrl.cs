@@ -63,8 +63,7 @@ public class BgChangeCtrl : MyMonoBehaviour {
 
 					GlobalValues.isCreateHighScoreLine = true;
 
-					Transform tmpObj = null;
-					tmpObj = Instantiate(bestScoreLineTra) as Transform;
+					Transform tmpObj = Instantiate(bestScoreLineTra) as Transform;
 					tmpObj.position = new Vector3(0,GlobalValues.MCTra.position.y - GlobalValues.ONE_SCORE_DISTANCE * 2,0);
 					tmpObj.SetParent(GlobalValues.BGsTra.GetChild(1),true);
 				}

@@ -46,7 +46,7 @@ public class BtnInitScore : MyMonoBehaviour
 			// their buy buttons are disabled.
 			for (int c = 1; c < 7; c++)
 			{
-				thisCoin = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(((object)GlobalValues.marshmallowDatas[c] as Hashtable)["data_store_coin"]);
+				thisCoin = RuntimeServices.UnboxInt32(GlobalValues.marshmallowDatas[c]["data_store_coin"]);
 
 				if (GlobalValues.coin < thisCoin)
 				{

@@ -44,7 +44,7 @@ public class BtnSocial : MonoBehaviour
 	public virtual void enterLeaderboard()
 	{
 		// Reports the best score first; the leaderboard opens whatever the report's result.
-		Social.ReportScore((long)GlobalValues.highScore, leaderboardID, delegate (bool success2)
+		Social.ReportScore(GlobalValues.highScore, leaderboardID, delegate (bool success)
 		{
 			GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderboardID);
 		});

@@ -29,7 +29,7 @@ public class BtnStoreBuy : MyMonoBehaviour
 		btnI = CachedTransform().GetSiblingIndex();
 		listI = parentTra.GetSiblingIndex();
 		marshI = listI + 1;
-		thisCoin = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(((object)GlobalValues.marshmallowDatas[1] as Hashtable)["data_store_coin"]);
+		thisCoin = RuntimeServices.UnboxInt32(GlobalValues.marshmallowDatas[1]["data_store_coin"]);
 		Debug.Log(thisCoin);
 		runCount = grandParentTra.childCount;
 	}

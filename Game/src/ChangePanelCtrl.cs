@@ -81,7 +81,6 @@ public class ChangePanelCtrl
         }
         else if (method == "before")
         {
-            int index = GlobalValues.displayerPanelNow.Count;
             while (GlobalValues.displayerPanelNow.Count > 0)
             {
                 this.dis_animation(GlobalValues.displayerPanelNow[0]);
@@ -164,9 +163,6 @@ public class ChangePanelCtrl
     private void act_animation(GameObject panel)
     {
 
-        string panelName = panel.name;
-        string[] nameSplit = panelName.Split('_');
-        string panelName2 = nameSplit[0];
         if (values.change_method == ChangePanelCtrlValues.ChangeMethods.Default)
         {
             LeanTween.value(panel, ActUpdateValueExampleCallback, 0f, 1.0f, 1f).setEase((LeanTweenType)this.animeType).setOnComplete(ActOnCompleteFunc);

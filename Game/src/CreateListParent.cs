@@ -165,7 +165,6 @@ public class CreateListParent : GetDataToSetCtrl
 					if(target_unit.GetComponent<CanvasGroup>())
 						target_unit.GetComponent<CanvasGroup>().alpha = 1;
 						
-					RectTransform tu_rt = target_unit.GetComponent<RectTransform>();
 					Sprite sri = unit_unit_datas[data_key] as Sprite;
 					target_unit.GetComponent<Image>().sprite = sri;
 				}
@@ -228,7 +227,7 @@ public class CreateListParent : GetDataToSetCtrl
 		// reset all unit data
 		for(int list_I = 0;list_I < list_data_count;list_I++){
 			// relock add its's position
-			((GameObject)units[list_I]).SetActive(true);					
+			units[list_I].SetActive(true);					
 			
 			Hashtable unit_unit_datas = unit_lists_data[list_I];
 			

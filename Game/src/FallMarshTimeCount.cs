@@ -45,9 +45,7 @@ public class FallMarshTimeCount : TimeCount
 
 	public virtual void changeMarsh()
 	{
-		int random = default(int);
-
-		random = Random.Range(0, 5);
+		int random = Random.Range(0, 5);
 		int index = default(int);
 
 		// The same three-in-five chance picks sprite 0; otherwise index runs from 7 up to

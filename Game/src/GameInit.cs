@@ -51,7 +51,7 @@ public class GameInit : MyMonoBehaviour {
 			GlobalValues.stopPanel = stopPanel;
 			GlobalValues.loadingPanel = loadingPanel;
 			
-			GlobalValues.mcAnime = mcAnimeObj.GetComponent(typeof(Animator)) as Animator;
+			GlobalValues.mcAnime = mcAnimeObj.GetComponent<Animator>();
 
 			if(GlobalValues.isTest)
 				GlobalValues.COULD_CONTINUE_TIME = GlobalValues.TEST_CONTINUE_TIME;
@@ -125,7 +125,7 @@ public class GameInit : MyMonoBehaviour {
 
 			// Character bonus: kind 1 sets scroll speed, kind 5 the coin rate, kind 6 multiplies
 			// INIT_LIFE.
-			var tmpTable = GlobalValues.marshmallowDatas[GlobalValues.playerMarshIndex] as Hashtable;
+			var tmpTable = GlobalValues.marshmallowDatas[GlobalValues.playerMarshIndex];
 			GlobalValues.nowMarshKind = RuntimeServices.UnboxInt32(tmpTable["data_kind"]);
 			GlobalValues.nowMarshValue = tmpTable["data_kind_value"];
 			if(GlobalValues.nowMarshKind == 1)

@@ -13,12 +13,10 @@ public class GlobalFuncs
 	/// </summary>
 	public static int FindDataIndex(List<Hashtable> datas,string data_kind,int find_value)
 	{		
-		bool is_find_the_data = false;
 		int find_index = -1; 
 		for(int I=0;I<datas.Count;I++){
 			if(find_value.Equals(datas[I][data_kind])){
 				find_index = I;
-				is_find_the_data = true;
 				break;
 			}
 		}
@@ -186,8 +184,7 @@ public class GlobalFuncs
 		
 	public static void SaveHighScore()
 	{
-		string AndroidLeaderboardID = null;
-	    AndroidLeaderboardID = GlobalValues.ANDROID_LEABOARD_ID;
+		string AndroidLeaderboardID = GlobalValues.ANDROID_LEABOARD_ID;
 		
 		if(GlobalValues.score > GlobalValues.highScore){
 			GlobalValues.isShowNewRecord = true;

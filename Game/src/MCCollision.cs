@@ -59,7 +59,7 @@ public class MCCollision : MyMonoBehaviour {
 			if(otherKind == "HishScoreLine"){
 				Destroy(other.transform.gameObject);
 
-				var tmpAudioIns = GlobalValues.audioPlayerObj.GetComponent(typeof(AudioPlayer)) as AudioPlayer;
+				var tmpAudioIns = GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>();
 				tmpAudioIns.playAudio(GlobalValues.AUDIO_SND_INDEX2,"audio_bgm_result_001",false);
 			}
 			
@@ -77,7 +77,7 @@ public class MCCollision : MyMonoBehaviour {
 				}
 				else if(otherNumber == GlobalValues.FOOD_COIN_1){
 
-					var audioIns = GlobalValues.audioPlayerObj.GetComponent(typeof(AudioPlayer)) as AudioPlayer;
+					var audioIns = GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>();
 					audioIns.playAudio(GlobalValues.AUDIO_SND_INDEX,GlobalValues.AUDIO_SND_COIN,false);
 
 					// Gold multiplies coins before truncation; e.g. 1 × 2 × 1.5 gives 3.
@@ -88,7 +88,7 @@ public class MCCollision : MyMonoBehaviour {
 				}
 				else if(otherNumber == GlobalValues.FOOD_COIN_2){
 
-					var audioIns = GlobalValues.audioPlayerObj.GetComponent(typeof(AudioPlayer)) as AudioPlayer;
+					var audioIns = GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>();
 					audioIns.playAudio(GlobalValues.AUDIO_SND_INDEX,GlobalValues.AUDIO_SND_COIN,false);
 
 
@@ -99,7 +99,7 @@ public class MCCollision : MyMonoBehaviour {
 				}
 				else if(otherNumber == GlobalValues.FOOD_COIN_3){
 
-					var audioIns = GlobalValues.audioPlayerObj.GetComponent(typeof(AudioPlayer)) as AudioPlayer;
+					var audioIns = GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>();
 					audioIns.playAudio(GlobalValues.AUDIO_SND_INDEX,GlobalValues.AUDIO_SND_COIN,false);
 
 
@@ -151,7 +151,7 @@ public class MCCollision : MyMonoBehaviour {
 			if(((otherKind == "Wall" && thisKind == "MCBody") || otherKind =="Solid" || otherKind == "Marsh")  && isHit){
 				
 
-				var tmpAudioIns = GlobalValues.audioPlayerObj.GetComponent(typeof(AudioPlayer)) as AudioPlayer;
+				var tmpAudioIns = GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>();
 				tmpAudioIns.playAudio(GlobalValues.AUDIO_SND_INDEX2,GlobalValues.AUDIO_SND_SOLID,false);
 
 

@@ -24,7 +24,7 @@ public class MsgBoxCtrl
     public virtual void frameCtrl()
     {
         // A null array throws here; an empty one logs nothing and changes nothing.
-        MsgFrame[] msg_arr = this.msg_values.frames; ;
+        MsgFrame[] msg_arr = this.msg_values.frames;
         int msg_Length = msg_arr.Length;
         if (msg_Length > 0)
         {
@@ -59,7 +59,6 @@ public class MsgBoxCtrl
                     // below throw.
                     Text text = msg_obj.GetComponent<Text>();
                     RectTransform rtf = msg_obj.GetComponent<RectTransform>();
-                    Rect rtf_rect = rtf.rect;
                     float set_width = msg_arr[msg_index].rect.width;
                     float set_height = msg_arr[msg_index].rect.height;
                     // Size applies only when both width and height are nonzero, so a zero in
@@ -174,8 +173,6 @@ public class MsgBoxCtrl
 
         Image image = create_image_obj.GetComponent<Image>();
         RectTransform rtf = create_image_obj.GetComponent<RectTransform>();
-
-        Rect rtf_rect = rtf.rect;
 
         Sprite set_sprite = set_image.bg;
         float set_width = set_image.rect.width;

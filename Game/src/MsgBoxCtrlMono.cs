@@ -17,6 +17,6 @@ public class MsgBoxCtrlMono : MonoBehaviour
     {
         // Each call builds the box again from msg_values, writing over the same configured
         // objects.
-        MsgBoxCtrl msg_box = new MsgBoxCtrl(this.msg_values);
+        new MsgBoxCtrl(this.msg_values);
     }
 }

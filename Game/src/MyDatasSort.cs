@@ -49,7 +49,6 @@ using System.Collections.Generic;
 				
 			// 중복 방지
 			int j, cnt_all, k_index;
-			cnt_all = default(int);
 
 				// Every row must hold a value for sort_key that int.Parse accepts, or this throws.
 				// If no row matches, k_index stays 0 and the rotation changes nothing.

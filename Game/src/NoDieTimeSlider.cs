@@ -20,9 +20,9 @@ public class NoDieTimeSlider : TimeSlider
 	/// </summary>
 	public override void startCount()
 	{
-		GlobalValues.mcBodyTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(((float)(1)), ((float)(1)), ((float)(1)), ((float)(1)));
-		GlobalValues.mcMarshTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(((float)(1)), ((float)(1)), ((float)(1)), ((float)(1)));
-		GlobalValues.mcAfroTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(((float)(1)), ((float)(1)), ((float)(1)), ((float)(1)));
+		GlobalValues.mcBodyTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
+		GlobalValues.mcMarshTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
+		GlobalValues.mcAfroTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
 
 		// Without gold afro this slider runs its own countdown; with it the pickup is handed to
 		// the gold slider instead.
@@ -42,7 +42,7 @@ public class NoDieTimeSlider : TimeSlider
 			else
 			{
 				GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_SND_INDEX3, GlobalValues.AUDIO_SND_AFRO_BIG, false);
-				changeAfroAnime(new [] {(4),(6),(2)});
+				changeAfroAnime(new [] {4, 6, 2});
 			}
 		}
 		else
@@ -51,7 +51,7 @@ public class NoDieTimeSlider : TimeSlider
 			GlobalValues.isEatNoDieFood = true;
 			GlobalValues.GoldAfroTimeSliderObj.SetActive(true);
 			GlobalValues.isFromNoDie = true;
-			(GlobalValues.GoldAfroTimeSliderObj.GetComponent<GoldAfroTimeSlider>() as GoldAfroTimeSlider).startCount();
+			GlobalValues.GoldAfroTimeSliderObj.GetComponent<GoldAfroTimeSlider>().startCount();
 		}
 	}
 
@@ -66,6 +66,6 @@ public class NoDieTimeSlider : TimeSlider
 		GlobalFuncs.MCFireDis();
 		GlobalValues.isDisAfro = true;
 		isDis = true;
-		changeAfroAnime(new [] {(6),(4),(0)});
+		changeAfroAnime(new [] {6, 4, 0});
 	}
 }

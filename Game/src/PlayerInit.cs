@@ -153,7 +153,7 @@ public class PlayerInit : MyMonoBehaviour {
 
 			for(int i=0; i<loth; i++){
 				if(GlobalValues.playerMarshmallow[i] == floatChkIsUnlocked){
-					(GlobalValues.marshmallowDatas[i] as Hashtable)["color_image_marshies"] = GlobalValues.WHITE_COLOR;
+					GlobalValues.marshmallowDatas[i]["color_image_marshies"] = GlobalValues.WHITE_COLOR;
 				}	
 			}
 		}else{

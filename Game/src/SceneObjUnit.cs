@@ -28,9 +28,7 @@ public class SceneObjUnit : MyMonoBehaviour
 	/// </summary>
 	public virtual void sortLayer()
 	{
-		int orderInLayer = default(int);
-
-		orderInLayer = ((int)(-Mathf.Round(CachedTransform().position.y * 100)));
+		int orderInLayer = (int)(-Mathf.Round(CachedTransform().position.y * 100));
 		CachedTransform().GetComponent<SpriteRenderer>().sortingOrder = orderInLayer;
 
 		// Animation speed follows the background stop flag, so scene objects freeze while the

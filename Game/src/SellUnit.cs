@@ -30,7 +30,7 @@ public class SellUnit : MyMonoBehaviour
 	/// </summary>
 	public override void Awake()
 	{
-		objName = ((Object)(CachedTransform())).name;
+		objName = CachedTransform().name;
 
 		if (objName != "Toggle_default")
 		{
@@ -39,10 +39,10 @@ public class SellUnit : MyMonoBehaviour
 			// no shop entry.
 			listI = CachedTransform().GetSiblingIndex();
 			marshI = listI + 1;
-			thisCoin = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(((object)GlobalValues.marshmallowDatas[marshI] as Hashtable)["data_store_coin"]);
+			thisCoin = RuntimeServices.UnboxInt32(GlobalValues.marshmallowDatas[marshI]["data_store_coin"]);
 			textCoinObj.GetComponent<Text>().text = (thisCoin + string.Empty);
 			Text nameText = nameObj.GetComponent<Text>();
-			object textName = ((Hashtable)GlobalValues.marshmallowDatas[marshI])["text_name"];
+			object textName = GlobalValues.marshmallowDatas[marshI]["text_name"];
 
 			// Converts the table value to a string when it is not already one.
 			if (!(textName is string))
@@ -96,7 +96,7 @@ public class SellUnit : MyMonoBehaviour
 			// Spending may make other skins unaffordable; sibling c-1 holds skin c.
 			for (int c = 1; c < 7; c++)
 			{
-				int x = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(((object)GlobalValues.marshmallowDatas[c] as Hashtable)["data_store_coin"]);
+				int x = RuntimeServices.UnboxInt32(GlobalValues.marshmallowDatas[c]["data_store_coin"]);
 
 				if (GlobalValues.coin < x)
 				{
@@ -167,7 +167,7 @@ public class SellUnit : MyMonoBehaviour
 				}
 				else
 				{
-					((Toggle)parentTra.GetChild(i - 1).GetComponent<SellUnit>().toggleObj.GetComponent<Toggle>()).interactable = true;
+					parentTra.GetChild(i - 1).GetComponent<SellUnit>().toggleObj.GetComponent<Toggle>().interactable = true;
 					parentTra.GetChild(i - 1).GetComponent<SellUnit>().toggleObj.GetComponent<Toggle>().isOn = true;
 				}
 
@@ -183,7 +183,7 @@ public class SellUnit : MyMonoBehaviour
 					continue;
 				}
 
-				((Toggle)parentTra.GetChild(i - 1).GetComponent<SellUnit>().toggleObj.GetComponent<Toggle>()).interactable = true;
+				parentTra.GetChild(i - 1).GetComponent<SellUnit>().toggleObj.GetComponent<Toggle>().interactable = true;
 				parentTra.GetChild(i - 1).GetComponent<SellUnit>().toggleObj.GetComponent<Toggle>().isOn = false;
 			}
 		}

@@ -22,11 +22,8 @@ public class TimeSlider : MyMonoBehaviour {
 	}
 
 	public virtual void transTime(float time){
-		float result;
-		result = default(float);
 		// A timeMax of zero gives a division by zero here.
-		result = time/timeMax;
-		timeSlider.GetComponent<Slider>().normalizedValue = result;
+		timeSlider.GetComponent<Slider>().normalizedValue = time/timeMax;
 	}
 
 	public virtual void setSliderValue(float value){

@@ -115,9 +115,8 @@ public class TutorialInit : MyMonoBehaviour
 			GlobalValues.isEatGoldFood=false;
 			//设定棉花糖种类
 			GlobalFuncs.SwitchMCMarsh (GlobalValues.playerMarshIndex);
-			// The same index chosen above selects the data row. If the entry is not a Hashtable,
-			// the as cast yields null and the indexer below throws.
-			Hashtable marshData = GlobalValues.marshmallowDatas [GlobalValues.playerMarshIndex] as Hashtable;
+			// The same index chosen above selects the data row.
+			Hashtable marshData = GlobalValues.marshmallowDatas [GlobalValues.playerMarshIndex];
 			//KIND 需要强制类型转换 int之类， 不能用as 因为是值类型
 			GlobalValues.nowMarshKind =  Convert.ToInt32 (marshData ["data_kind"]);
 			GlobalValues.nowMarshValue = marshData ["data_kind_value"];

@@ -26,12 +26,11 @@ public class UnityAdsForNextLevel : MyMonoBehaviour {
         if (Advertisement.isReady(null) && !IsAds) {
             Advertisement.Show(zoneStr, new ShowOptions {
                 resultCallback = delegate (ShowResult result) {
-                    ShowResult showResult = result;
-                    if (showResult == ShowResult.Finished) {
+                    if (result == ShowResult.Finished) {
                         afterAdAppear();
-                    } else if (showResult == ShowResult.Failed) {
+                    } else if (result == ShowResult.Failed) {
                         afterAdAppear();
-                    } else if (showResult == ShowResult.Skipped) {
+                    } else if (result == ShowResult.Skipped) {
                         afterAdAppear();
                     }
                 }
