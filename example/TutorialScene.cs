@@ -20,7 +20,7 @@ public static partial class Scenes
             foreach (Transform group in m.pool.GetChild(level - 1))
                 foreach (Transform course in group)
                     for (int k = 0; k < 5; k++)
-                        if ((k == 0 ? 4 : k == 4 ? 3 : 2) > level) Object.DestroyImmediate(course.Find("Food_" + k).gameObject);
+                        if ((k == GlobalValues.FOOD_NO_DIE ? TutorialLevels : k == GlobalValues.FOOD_AFRO ? GlobalValues.GOLD_AFRO_LEVEL : GlobalValues.COIN_LEVEL) > level) Object.DestroyImmediate(course.Find("Food_" + k).gameObject);
         TutorialInit init = m.camera.AddComponent<TutorialInit>();
         WireInit(init, m);
 

@@ -20,7 +20,7 @@ public class HitsTests : RunTest
         Transform effect = Find("HitEffect(Clone)").transform;
         Assert.Equal(solid.parent, effect.parent);
         Assert.Equal(0.25f, Mathf.Abs(effect.position.x - solid.position.x), 3);
-        Assert.Equal(GlobalValues.AUDIO_SND_SOLID, Sound(2));
+        Assert.Equal(GlobalValues.AUDIO_SND_SOLID, Sound(GlobalValues.AUDIO_SND_INDEX2));
         Run("hit Marsh_10", "frames 180");
         Assert.Equal(("1", false, 1f), (TextOf("LifeText"), GlobalValues.isGhost, BodyAlpha));
         Run("hit Marsh_10");
@@ -48,7 +48,7 @@ public class HitsTests : RunTest
         StartAtRun(5);
         Run("hit Food_1");
         Assert.Equal("2", TextOf("CoinText"));
-        Assert.Equal(GlobalValues.AUDIO_SND_COIN, Sound(1));
+        Assert.Equal(GlobalValues.AUDIO_SND_COIN, Sound(GlobalValues.AUDIO_SND_INDEX));
         Run("hit Food_4", "hit Food_3");
         Assert.Equal("402", TextOf("CoinText"));
         PlayerPrefs.path = prefsPath;
@@ -72,7 +72,7 @@ public class HitsTests : RunTest
         Run("frames 40");
         Assert.True(GlobalValues.isGhost);
         Run("frames 165");
-        Assert.Equal(GlobalValues.AUDIO_SND_AFRO_SMALL, Sound(3));
+        Assert.Equal(GlobalValues.AUDIO_SND_AFRO_SMALL, Sound(GlobalValues.AUDIO_SND_INDEX3));
         Run("frames 50");
         Assert.Equal(("Afro_0", false), (Afro, GlobalValues.isNoDie));
         Assert.Null(Engine.Find("NoDieTimeSlider"));
@@ -136,7 +136,7 @@ public class HitsTests : RunTest
         StartAtRun(0, 2);
         Run("frames 80", "hit HishScoreLine_0", "frames 1");
         Assert.Null(Engine.Find("HishScoreLine_0"));
-        Assert.Equal("audio_bgm_result_001", Sound(2));
+        Assert.Equal("audio_bgm_result_001", Sound(GlobalValues.AUDIO_SND_INDEX2));
     }
 
     [Fact]

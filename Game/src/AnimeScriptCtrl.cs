@@ -30,11 +30,11 @@ public class AnimeScriptCtrl : MonoBehaviour {
     }
     
     /// <summary>
-    /// music is a key resolved through FindGlobalValues; plays once on channel 1.
+    /// music is a key resolved through FindGlobalValues; plays once on the sound channel.
     /// </summary>
     public virtual void audioPlay(string music) {
         string m = GlobalFuncs.FindGlobalValues(music);
-        GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(1, m, false);
+        GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_SND_INDEX, m, false);
     }
     
     public virtual void audioBGMPlayNoLoop(string music) {

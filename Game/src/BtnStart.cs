@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 [System.Serializable]
 public class BtnStart : MonoBehaviour {
-    public int animeType = 4;
+    public int animeType = (int)LeanTweenType.easeInOutQuad;
     public float speed = 1f;
     public GameObject fadePanel;
     private Image fadeImage;

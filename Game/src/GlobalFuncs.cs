@@ -230,16 +230,16 @@ public class GlobalFuncs
 		string oldMCAfroName = oldMCAfro.name;
 		int oldMCAfroI = int.Parse(oldMCAfroName.Split('_')[1]);
 		
-		oldMCAfro.GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
-		GlobalValues.mcMarshTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
-		GlobalValues.mcBodyTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
+		oldMCAfro.GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
+		GlobalValues.mcMarshTra.GetChild(0).GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
+		GlobalValues.mcBodyTra.GetChild(0).GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
 		
 		// Swapping moves the old afro back into its pool slot named by its _N suffix, so child
 		// names must keep that form.
 		if(oldMCAfroI != changeAfroI){
 			GlobalValues.nowAfroI = changeAfroI;
 			Transform newMCAfro = GlobalValues.afroObjPoolTra.GetChild(changeAfroI).GetChild(0);
-			newMCAfro.GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
+			newMCAfro.GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
 			newMCAfro.SetParent(GlobalValues.mcAfroTra,false);
 			newMCAfro.gameObject.SetActive(true);
 			
@@ -294,6 +294,6 @@ public class GlobalFuncs
 	{
 		GlobalValues.mcEffectFireObj.SetActive(false);		
 		GlobalValues.isEatNoDieFood = false;
-		GlobalValues.mcEffectFireObj.GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
+		GlobalValues.mcEffectFireObj.GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
 	}	
 }

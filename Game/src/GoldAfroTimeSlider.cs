@@ -14,9 +14,9 @@ public class GoldAfroTimeSlider : TimeSlider {
 
 	public override void startCount(){
 
-		GlobalValues.mcBodyTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
-		GlobalValues.mcMarshTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
-		GlobalValues.mcAfroTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
+		GlobalValues.mcBodyTra.GetChild(0).GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
+		GlobalValues.mcMarshTra.GetChild(0).GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
+		GlobalValues.mcAfroTra.GetChild(0).GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
 
 		// notChange is set only when gold power-up is already on during invincibility.
 		if(GlobalValues.isGoldAfro && GlobalValues.isEatNoDieFood)

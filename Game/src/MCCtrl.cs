@@ -57,9 +57,9 @@ public class MCCtrl : MyMonoBehaviour {
 			
 			if(ghostTimeCount <= 0){
 				judgeValue = 1;
-				tmpTra.GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
-				tmpMarshTra.GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
-				tmpAfroTra.GetComponent<SpriteRenderer>().color = new Color(1,1,1,1);
+				tmpTra.GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
+				tmpMarshTra.GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
+				tmpAfroTra.GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
 				ghostTimeCount = GlobalValues.GHOST_TIME;
 				GlobalValues.isGhost = false;
 			}

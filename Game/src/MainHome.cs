@@ -9,7 +9,7 @@ public class MainHome : MonoBehaviour {
 	/// <summary>
 	/// Cast straight to LeanTweenType, so the number must be a valid member of that enum.
 	/// </summary>
-	public int animeType = 4;
+	public int animeType = (int)LeanTweenType.easeInOutQuad;
 	public float speed = 1f;
 	public GameObject startBtn;
 	public GameObject storeBtn;

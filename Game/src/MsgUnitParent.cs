@@ -12,7 +12,7 @@ public class MsgUnitParent
     public bool use_default;    //是否為自己preset的
     public bool use_image_source;   //是否要讀圖片的長寬
     public Sprite bg;   //如果use_default是false的話，指定更換的背景
-    public Color bg_color = new Color(1, 1, 1, 1); //如果use_default是false的話，指定背景的顏色
+    public Color bg_color = GlobalValues.WHITE_COLOR; //如果use_default是false的話，指定背景的顏色
 
     /// <summary>
     /// New parts keep the object's own look and size to their sprite unless changed.

@@ -20,9 +20,9 @@ public class NoDieTimeSlider : TimeSlider
 	/// </summary>
 	public override void startCount()
 	{
-		GlobalValues.mcBodyTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
-		GlobalValues.mcMarshTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
-		GlobalValues.mcAfroTra.GetChild(0).GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
+		GlobalValues.mcBodyTra.GetChild(0).GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
+		GlobalValues.mcMarshTra.GetChild(0).GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
+		GlobalValues.mcAfroTra.GetChild(0).GetComponent<SpriteRenderer>().color = GlobalValues.WHITE_COLOR;
 
 		// Without gold afro this slider runs its own countdown; with it the pickup is handed to
 		// the gold slider instead.

@@ -57,7 +57,7 @@ using UnityEngine.UI;
 					int showNum = int.Parse (numStr [numStr.Length - 1 - i] + "");
 
 					groupObj.transform.GetChild (i).gameObject.GetComponent<Image>().sprite = numbers [showNum];
-					groupObj.transform.GetChild (i).gameObject.GetComponent<Image>().color = new Color (1, 1, 1, 1);
+					groupObj.transform.GetChild (i).gameObject.GetComponent<Image>().color = GlobalValues.WHITE_COLOR;
 
 				} else {
 

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 [System.Serializable]
 public class OpAnimeCtrl : MonoBehaviour {
     public GameObject[] animes;
-    public int animeType = 4;
+    public int animeType = (int)LeanTweenType.easeInOutQuad;
     public float speed = 1.5f;
     public Image panelImg;
     
