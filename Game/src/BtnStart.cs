@@ -23,16 +23,16 @@ public class BtnStart : MonoBehaviour {
             GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().playAudio(GlobalValues.AUDIO_BGM_INDEX, musicName, true);
         }
         fadeImage = fadePanel.GetComponent<Image>();
-        LeanTween.value(gameObject, new System.Action<float>(f1), 0f, 1f, speed).setEase((LeanTweenType)animeType).setOnComplete(new System.Action(c1));
+        LeanTween.value(gameObject, new System.Action<float>(onFadeUpdate), 0f, 1f, speed).setEase((LeanTweenType)animeType).setOnComplete(new System.Action(onFadeComplete));
     }
     
-    public virtual void f1(float val) => fadeImage.color = new Color(1f, 1f, 1f, val);
+    public virtual void onFadeUpdate(float val) => fadeImage.color = new Color(1f, 1f, 1f, val);
     
     /// <summary>
     /// Menu start goes to main, or to tutorial while isTutorial is set; other buttons load the
     /// scene field.
     /// </summary>
-    public virtual void c1() {
+    public virtual void onFadeComplete() {
         if (isMenuBtnStart) {
             GlobalValues.changeTime++;
             if (!GlobalValues.isTutorial) {

@@ -278,9 +278,9 @@ public class CreateListParent : GetDataToSetCtrl
 		}
         
 		if(scroll_rect_obj){
-			RectTransform tra123 = list_group_obj.GetComponent<RectTransform>();
+			RectTransform list_group_rt = list_group_obj.GetComponent<RectTransform>();
 			// sizeDelta
-			tra123.sizeDelta = new Vector2(list_width_tmp,list_height_tmp);
+			list_group_rt.sizeDelta = new Vector2(list_width_tmp,list_height_tmp);
 		
 			RectTransform scroll_rect_rt = scroll_rect_obj.GetComponent<RectTransform>();
 			int scroll_rect_width = (int)(scroll_rect_rt.rect.width);

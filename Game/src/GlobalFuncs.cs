@@ -25,12 +25,12 @@ public class GlobalFuncs
 	}	
 	
 	/// <summary>
-	/// Rounds to value2 decimals, e.g. 3.14159 with 2 gives 314 / 100 = 3.14.
+	/// Rounds to the given decimal places, e.g. 3.14159 with 2 gives 314 / 100 = 3.14.
 	/// </summary>
-	public static float ToDecimalPlace(float value1 , int value2)
+	public static float ToDecimalPlace(float value , int places)
 	{		
-		int pow_2D = (int) Mathf.Pow(10, value2);
-		return Mathf.Round(value1 * pow_2D) / pow_2D;
+		int pow_2D = (int) Mathf.Pow(10, places);
+		return Mathf.Round(value * pow_2D) / pow_2D;
 	}
 	
 	public static string FindGlobalValues(string inputStr)

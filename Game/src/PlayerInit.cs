@@ -10,7 +10,7 @@ public class PlayerInit : MyMonoBehaviour {
     public override void Awake () {
 		
 		// Value each saved unlock flag is compared with to tint unlocked characters white.
-		bool floatChkIsUnlocked = true;
+		bool chkIsUnlocked = true;
 		// global variable initiation
 		GlobalValues.afroObjPoolTra = afroObjPoolTra;
 		GlobalValues.marshObjPoolTra = marshObjPoolTra;
@@ -149,10 +149,10 @@ public class PlayerInit : MyMonoBehaviour {
 		// A saved array longer than the catalogue makes this loop index past its end.
 		if(PlayerPrefs.HasKey("playerMarshmallow")){
 			GlobalValues.playerMarshmallow = PlayerPrefsX.GetBoolArray("playerMarshmallow");
-			int loth = GlobalValues.playerMarshmallow.Length;
+			int length = GlobalValues.playerMarshmallow.Length;
 
-			for(int i=0; i<loth; i++){
-				if(GlobalValues.playerMarshmallow[i] == floatChkIsUnlocked){
+			for(int i=0; i<length; i++){
+				if(GlobalValues.playerMarshmallow[i] == chkIsUnlocked){
 					GlobalValues.marshmallowDatas[i]["color_image_marshies"] = GlobalValues.WHITE_COLOR;
 				}	
 			}

@@ -96,9 +96,9 @@ public class SellUnit : MyMonoBehaviour
 			// Spending may make other skins unaffordable; sibling c-1 holds skin c.
 			for (int c = 1; c < 7; c++)
 			{
-				int x = RuntimeServices.UnboxInt32(GlobalValues.marshmallowDatas[c]["data_store_coin"]);
+				int storeCoin = RuntimeServices.UnboxInt32(GlobalValues.marshmallowDatas[c]["data_store_coin"]);
 
-				if (GlobalValues.coin < x)
+				if (GlobalValues.coin < storeCoin)
 				{
 					parentTra.GetChild(c - 1).GetComponent<SellUnit>().btnBuyObj.GetComponent<Button>().interactable = false;
 				}

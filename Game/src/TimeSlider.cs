@@ -6,7 +6,7 @@ using System.Collections;
 public class TimeSlider : MyMonoBehaviour {
 
 	public GameObject timeSlider;
-	private float nowNoDieTime;
+	private float nowTime;
 	// 영웅 체력 최대값
 	protected float timeMax;
 	public bool isFromGold = false;
@@ -17,7 +17,7 @@ public class TimeSlider : MyMonoBehaviour {
 
 	public virtual void startCount(){
 		// Duplicated by startTime, which also resets the value.
-		nowNoDieTime = timeMax;
+		nowTime = timeMax;
 		startTime();	
 	}
 
@@ -45,7 +45,7 @@ public class TimeSlider : MyMonoBehaviour {
 		// 이미 카운트 되는 상태이면 일단 스톱하고 카운트 시작
 		StopCoroutine("CountDown");
 
-		nowNoDieTime = timeMax;
+		nowTime = timeMax;
 		isStop = false;
 		StartCoroutine("CountDown");
 	}
@@ -59,10 +59,10 @@ public class TimeSlider : MyMonoBehaviour {
 			// still updates the bar.
 			if(!isStop && !GlobalValues.isBgStop) {
 			float deltaT = Time.deltaTime;
-			nowNoDieTime -= deltaT;
+			nowTime -= deltaT;
 					
 			} 
-			if(nowNoDieTime >= GlobalValues.GHOST_TIME){
+			if(nowTime >= GlobalValues.GHOST_TIME){
 
 			}
 			else {
@@ -71,18 +71,18 @@ public class TimeSlider : MyMonoBehaviour {
 
 			}
 
-			if(nowNoDieTime >= 0){
+			if(nowTime >= 0){
 
 			}
 			else {
 				// Clamped so the slider never gets a negative ratio.
-				nowNoDieTime = 0;
+				nowTime = 0;
 			}
 
-			if(nowNoDieTime >= 0){
-				transTime(nowNoDieTime);
+			if(nowTime >= 0){
+				transTime(nowTime);
 			}
-			if(nowNoDieTime <= 0)
+			if(nowTime <= 0)
 			{
 				// Fires once and leaves the loop, so the timer must be restarted to run again.
 				timeOutFunc();

@@ -3,7 +3,7 @@ using UnityEngine.Advertisements;
 
 [System.Serializable]
 public class UnityAdsForNextLevel : MyMonoBehaviour {
-    private string bannerID = string.Empty;
+    private string gameID = string.Empty;
     private string LogMsg = "LogMsg : ";
     private bool IsAds;
     private float time;
@@ -13,8 +13,8 @@ public class UnityAdsForNextLevel : MyMonoBehaviour {
     /// Uses the Android id whichever platform is running; test mode follows GlobalValues.isTest.
     /// </summary>
     public virtual void Awake() {
-        bannerID = GlobalValues.ANDROID_UNITYADS_ID;
-        Advertisement.Initialize(bannerID, GlobalValues.isTest);
+        gameID = GlobalValues.ANDROID_UNITYADS_ID;
+        Advertisement.Initialize(gameID, GlobalValues.isTest);
         time = GlobalValues.AD_LOADING_TIME;
     }
     
