@@ -1,5 +1,5 @@
 // The bindings' example (`dotnet run --project example -- ios`): attaches the iOS device stand-in
-// (stubs/Device) and runs each job of the bindings on input it makes: start and the trial check, a
+// (stubs/Device) and exercises the bindings on input it makes: start and the trial check, a
 // peer and a session with a delegate, the session's events, an advertiser, a browser and a movie
 // player. The device side raises the callbacks and posts the notifications; each callback and each
 // answer that goes back to the device is printed.

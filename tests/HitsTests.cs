@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Issue 4: hits, power-ups, game over, continue, result and leaderboard.</summary>
+/// <summary>Hits, power-ups, game over, continue, result and leaderboard.</summary>
 public class HitsTests : RunTest
 {
     static string Sound(int channel) => GlobalValues.audioPlayerObj.GetComponent<AudioPlayer>().audioCtrl[channel].clip?.name;

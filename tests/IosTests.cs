@@ -10,7 +10,7 @@ using U3DXT.iOS.Native.MultipeerConnectivity;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 8: the iOS bindings on the device stand-in.</summary>
+/// <summary>The iOS bindings on the device stand-in.</summary>
 public class IosTests : IDisposable
 {
     const string StateChanged = "session:peer:didChangeState:";

@@ -21,7 +21,7 @@ public abstract class RunTest : GameTest
     protected static Transform CourseOn(int tile) => GlobalValues.BGsTra.GetChild(tile).GetChild(0);
 }
 
-/// <summary>Issue 3: the main run.</summary>
+/// <summary>The main run.</summary>
 public class MainRunTests : RunTest
 {
     [Theory]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 5: the menu's store, start distance, run button, menu animation, sound, banner and test tools.</summary>
+/// <summary>The menu's store, start distance, run button, menu animation, sound, banner and test tools.</summary>
 public class MenuTests : GameTest
 {
     /// <summary>Saved prefs as an earlier play left them: coins, best score, owned skins (0 to 6), the chosen one.</summary>

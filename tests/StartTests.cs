@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 using System.Linq;
 
-/// <summary>Issue 2: opening, player data, menu fade, language.</summary>
+/// <summary>Opening, player data, menu fade, language.</summary>
 public class StartTests : GameTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 6: the tutorial scene, its lesson panels, their clips and its end.</summary>
+/// <summary>The tutorial scene, its lesson panels, their clips and its end.</summary>
 public class TutorialTests : GameTest
 {
     /// <summary>A first run (no saved isTutorial): the menu's BtnStart loads the tutorial.</summary>

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Scenes;
 
-/// <summary>Issue 7: the UI building blocks, each in a small scene wired as a scene would wire it.</summary>
+/// <summary>The UI building blocks, each in a small scene wired as a scene would wire it.</summary>
 public class UiBlocksTests : GameTest
 {
     static GameObject Sized(GameObject go, float width, float height)
@@ -52,10 +52,10 @@ public class UiBlocksTests : GameTest
         {
             Transform canvas = Ui("Canvas", null).transform;
             a = Panel("PanelA", canvas, true); b = Panel("PanelB", canvas, true); c = Panel("PanelC", canvas, false);
-            var temp = ChangePanelCtrlValues.ChangeMethods.Temp;
-            next = PanelBtn("BtnNext", canvas, new ChangePanelCtrlValues { panel_dis = { null }, panel_act = { c }, want_data = { false }, change_method = temp });
+            var atOnce = ChangePanelCtrlValues.ChangeMethods.Temp;
+            next = PanelBtn("BtnNext", canvas, new ChangePanelCtrlValues { panel_dis = { null }, panel_act = { c }, want_data = { false }, change_method = atOnce });
             empty = PanelBtn("BtnEmpty", canvas, new ChangePanelCtrlValues());
-            shortData = PanelBtn("BtnShort", canvas, new ChangePanelCtrlValues { panel_dis = { c }, change_method = temp, want_data = { true } });
+            shortData = PanelBtn("BtnShort", canvas, new ChangePanelCtrlValues { panel_dis = { c }, change_method = atOnce, want_data = { true } });
         });
         GlobalValues.displayerPanelNow.AddRange(new[] { a, b });
         Click(next);

@@ -112,11 +112,7 @@ namespace UnityEngine
         public static List<Transform> Roots() => objects.Where(o => !o.destroyed && !o.asset && o.transform.parent == null).Select(o => o.transform).ToList();
 
         /// <summary>Makes a root object a prefab: an asset outside the scene that Instantiate copies, whose scripts never run.</summary>
-        public static GameObject Prefab(string name)
-        {
-            var go = new GameObject(name) { asset = true };
-            return go;
-        }
+        public static GameObject Prefab(string name) => new GameObject(name) { asset = true };
 
         /// <summary>The first live object with the given name (active only, unless asked otherwise), roots first.</summary>
         public static GameObject Find(string name, bool activeOnly = true) =>

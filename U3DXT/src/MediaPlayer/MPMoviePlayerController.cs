@@ -127,8 +127,7 @@ namespace U3DXT.iOS.Native.MediaPlayer
 			{
 				// The native int is cast back without checks, so combined flags survive. For
 				// example, 3 reads as Playable | PlaythroughOK, and 5 reads as Playable | Stalled.
-				int enumStr = UP_MPMoviePlayerController_get_loadState(Uuid);
-				return (MPMovieLoadState)enumStr;
+				return (MPMovieLoadState)UP_MPMoviePlayerController_get_loadState(Uuid);
 			}
 		}
 		public virtual MPMovieSourceType movieSourceType

@@ -107,8 +107,7 @@ namespace U3DXT.iOS.Native.MultipeerConnectivity {
 			// Discovery info arrives serialized and is turned back into a dictionary; the cast
 			// yields null if the result is not one.
 			Dictionary<object, object> __info__ = _Serializer._Deserialize(args["info"]) as Dictionary<object, object>;
-			var _callback_return_value_ = _Serializer._Serialize(_callback(__browserViewController__, __peerID__, __info__));
-			return _callback_return_value_;
+			return _Serializer._Serialize(_callback(__browserViewController__, __peerID__, __info__));
 		}
 		/// <summary>
 		/// Notification bridges queue the handler on the main thread and return null at once,
