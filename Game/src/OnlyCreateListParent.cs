@@ -147,13 +147,13 @@ public class OnlyCreateListParent : MyMonoBehaviour {
 		// 리스트에 유닛을 넣기 위한 컬렉션 변수 초기화
 		units = new List<GameObject>();
 
-		RectTransform temp_rT = list_group_obj.GetComponent<RectTransform>();
-   		list_width = temp_rT.rect.width;
+		RectTransform list_group_rT = list_group_obj.GetComponent<RectTransform>();
+   		list_width = list_group_rT.rect.width;
 		
-		list_height = temp_rT.rect.height;
+		list_height = list_group_rT.rect.height;
 		
 		// Stored here but not read anywhere in this class.
-		list_group_oPos = temp_rT.anchoredPosition;
+		list_group_oPos = list_group_rT.anchoredPosition;
 
 		// 리스트 형식의 상하에 따른 하나의 리스트가 차지하는 크기와 리스트가 보일 수 있는 갯수 정하기
 		if(list_direct == Direct_ENUM.down || list_direct == Direct_ENUM.up){
@@ -299,7 +299,7 @@ public class OnlyCreateListParent : MyMonoBehaviour {
 	public virtual void createUnits(int add_index,int create_unit_nums)
 	{
 		// 한 열에 들어가는 아이템 갯수
-		int dark_side_magic =  one_row_nums;
+		int row_unit_count =  one_row_nums;
 
 		// 유닛 생성
 		for(int i=0 ; i < create_unit_nums ; i++){
@@ -320,7 +320,7 @@ public class OnlyCreateListParent : MyMonoBehaviour {
 					int one_create_list = one_row_nums * one_page_rows;
 					// Integer division already floors; this is the page index. Example: three by
 					// two pages, index 7 gives page 1.
-					float mod_quant = Mathf.FloorToInt((float)(add_index / one_create_list));
+					float mod_quant = Mathf.FloorToInt(add_index / one_create_list);
 					// 한 리스트 끝나면 다시 만들어준다.
 					if(add_index % one_create_list == 0){
 						// 페이지 단위 그룹을 묶어주는 오브젝트 생성
@@ -349,15 +349,15 @@ public class OnlyCreateListParent : MyMonoBehaviour {
 				}else if(one_row_nums == 0 && one_page_rows == 0){
 					// In this branch the column count is derived from how many units fit across
 					// the list width, for example floor(640 / 150) = 4.
-					dark_side_magic = Mathf.FloorToInt(getListWidth() / unit_width);
+					row_unit_count = Mathf.FloorToInt(getListWidth() / unit_width);
 				}else if(one_row_nums == 0 && one_page_rows != 0){
 					// 마지막 페이지 행 갯수
-					dark_side_magic = Mathf.RoundToInt(list_data_count / one_page_rows);
+					row_unit_count = Mathf.RoundToInt(list_data_count / one_page_rows);
 
 					// 마지막 페이지 행 잔여갯수 확인 -> 해당 결과에 따라 마지막 페이지 행 갯수 보정
-					float last_page_dark_side_count = list_data_count % one_page_rows;
-					if(last_page_dark_side_count != 0){
-						dark_side_magic = dark_side_magic + 1;
+					float last_page_remainder = list_data_count % one_page_rows;
+					if(last_page_remainder != 0){
+						row_unit_count = row_unit_count + 1;
 					}
 				}
 
@@ -365,12 +365,12 @@ public class OnlyCreateListParent : MyMonoBehaviour {
 				// 한 행의 증가 갯수로 나누어 몫을 구하면 현재 인덱스의 행 위치가 나온다.. 한계점 도달시 나머지로 계산(최대 리스트 갯수를 넘어가거나 같은 시점에서), r
 				// A paged unit is placed within its page, by its index on that page.
 				int page_index = (one_row_nums != 0 && one_page_rows != 0) ? add_index % (one_row_nums * one_page_rows) : add_index;
-				int dark_side_each = page_index % dark_side_magic;
+				int column_index = page_index % row_unit_count;
 				// 한열 시작후 어떻게 몇번만에 나눠졋는지 알아보는 몫   ex) 2 - > 3 - >4 ..(계속 증가) 인덱스 4에 의해서 
-				int dark_side_each_nums = Mathf.FloorToInt(page_index / dark_side_magic);
+				int row_index = Mathf.FloorToInt(page_index / row_unit_count);
 
 				// 각 생성된 아이템 위치 배정
-				create_obj_child.transform.localPosition = new Vector3(init_pos.x + (grid_distance_x*dark_side_each) + (unit_width*dark_side_each),init_pos.y - (grid_distance_y*dark_side_each_nums) - (unit_height*dark_side_each_nums),0f);
+				create_obj_child.transform.localPosition = new Vector3(init_pos.x + (grid_distance_x*column_index) + (unit_width*column_index),init_pos.y - (grid_distance_y*row_index) - (unit_height*row_index),0f);
 
 			}else if(list_type == ListType.InLine)  //한열
 			{
